@@ -1,0 +1,6 @@
+namespace PriceChecker
+{
+  class Colectors
+  {
+  }
+}
