@@ -160,7 +160,7 @@ namespace PriceChecker
             // Demo mode exports only the first 10 grouped EANs.
             if (Program.Demo) sqcmd.CommandText = "select Id,IdDok,ean,nazwa,CAST (SUM(ilosc) as real) as [ilosc],ilecoli,ilewcoli,minilosc,itmdostawy,cn,cb,dvl,infod from pozycjeinw WHERE IdDok=" + this.idDok.ToString() + " GROUP BY EAN LIMIT 10";
             DataTable dtFilesDownload = new DataTable();
-            dtFilesDownload = new PriceChecker.Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
+            dtFilesDownload = new Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
             dtFilesDownload.TableName = "inwentura";
             dtFilesDownload.ExtendedProperties.Add("typ", typ);
             dtFilesDownload.ExtendedProperties.Add("datastart", dataUtworzenia);
@@ -218,7 +218,7 @@ namespace PriceChecker
             SQLiteCommand sqcmd = new SQLiteCommand("select Id,IdDok,ean,nazwa,CAST (SUM(ilosc) as real) as [ilosc],ilecoli,ilewcoli,minilosc,itmdostawy,cn,cb,dvl,infod,vat,stanstacja,cenaorg from pozycjesp WHERE IdDok=" + this.idDok.ToString() + " GROUP BY ean", Program.SqlConnZamowienia);
             if (Program.Demo) sqcmd.CommandText = "select Id,IdDok,ean,nazwa,CAST (SUM(ilosc) as real) as [ilosc],ilecoli,ilewcoli,minilosc,itmdostawy,cn,cb,dvl,infod,vat,stanstacja,cenaorg from pozycjesp WHERE IdDok=" + this.idDok.ToString() + " GROUP BY ean LIMIT 10";
             DataTable dtFilesDownload = new DataTable();
-            dtFilesDownload = new PriceChecker.Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
+            dtFilesDownload = new Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
             dtFilesDownload.TableName = "stacjapaliw";
             dtFilesDownload.ExtendedProperties.Add("typ", typ);
             dtFilesDownload.ExtendedProperties.Add("datastart", dataUtworzenia);
@@ -269,7 +269,7 @@ namespace PriceChecker
             SQLiteCommand sqcmd = new SQLiteCommand("select Id,IdDok,ean,nazwa,CAST (SUM(ilosc) as real) as [ilosc],ilecoli,ilewcoli,minilosc,itmdostawy,cn,cb,dvl,infod,vat,stanstacja,cenaorg from pozycjesp WHERE IdDok=" + this.idDok.ToString() + " GROUP by ean", Program.SqlConnZamowienia);
             if (Program.Demo) sqcmd.CommandText = "select Id,IdDok,ean,nazwa,CAST (SUM(ilosc) as real) as [ilosc],ilecoli,ilewcoli,minilosc,itmdostawy,cn,cb,dvl,infod,vat,stanstacja,cenaorg from pozycjesp WHERE IdDok=" + this.idDok.ToString() + " GROUP by ean LIMIT 10";
             DataTable dtFilesDownload = new DataTable();
-            dtFilesDownload = new PriceChecker.Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
+            dtFilesDownload = new Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
             dtFilesDownload.TableName = "stacjapaliw";
             dtFilesDownload.ExtendedProperties.Add("typ", typ);
             dtFilesDownload.ExtendedProperties.Add("datastart", dataUtworzenia);
@@ -292,7 +292,7 @@ namespace PriceChecker
             SQLiteCommand sqcmd = new SQLiteCommand("select ean,CAST (SUM(ilosc) as real) as [ilosc] from pozycjeinw WHERE IdDok=" + this.idDok.ToString() + " GROUP by ean", Program.SqlConnZamowienia);
             if (Program.Demo) sqcmd.CommandText = "select ean, CAST (SUM(ilosc) as real) as [ilosc] from pozycjeinw WHERE IdDok=" + this.idDok.ToString() + " GROUP by ean LIMIT 10";
             DataTable dtFilesDownload = new DataTable();
-            dtFilesDownload = new PriceChecker.Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
+            dtFilesDownload = new Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
             dtFilesDownload.TableName = "stacjapaliw";
             dtFilesDownload.ExtendedProperties.Add("typ", typ);
             dtFilesDownload.ExtendedProperties.Add("datastart", dataUtworzenia);
@@ -484,7 +484,7 @@ namespace PriceChecker
             sqcmd.CommandText = "SELECT     * FROM    pozycjeinw WHERE idDok=@idDok";
             if (TrybStacji) sqcmd.CommandText = "SELECT     * FROM    pozycjesp WHERE idDok=@idDok";
             sqcmd.Parameters.AddWithValue("@idDok", idDok);
-            _result = new PriceChecker.Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
+            _result = new Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
             sqcmd.Dispose();
 
             return _result;
@@ -502,7 +502,7 @@ namespace PriceChecker
             sqcmd.CommandText = "SELECT     * FROM    pozycjeinw WHERE idDok=@idDok";
             if (TrybStacji) sqcmd.CommandText = "SELECT     * FROM    pozycjesp WHERE idDok=@idDok";
             sqcmd.Parameters.AddWithValue("@idDok", idDok);
-            _result = new PriceChecker.Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
+            _result = new Jalvezo.JalvezoSQLite().FillDataTableSQL(sqcmd);
             sqcmd.Dispose();
 
             return _result;

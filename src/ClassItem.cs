@@ -52,6 +52,13 @@ namespace PriceChecker
         public decimal przelicznik;
         public string UnitOfMeasure;
         public decimal cenaZakupuCADENCIER;
+        // Names the older code uses for the fields above.
+        public int vat { get { return VatRate; } set { VatRate = value; } }
+        public string nom { get { return Nomenclature; } set { Nomenclature = value; } }
+        public string jm { get { return UnitOfMeasure; } set { UnitOfMeasure = value; } }
+        public int DLV { get { return DeliveryDays; } set { DeliveryDays = value; } }
+        public decimal Kaucja { get { return Deposit; } }
+        public string QUALEFEN8 { get { return ITM8; } set { ITM8 = value; } }
 
         public ClassItem()
         {

@@ -31,6 +31,14 @@ namespace PriceChecker
         public string dostawca;
         public string ActiveStatus;
         public int VatRate;
+        // Names the older code uses for the members below.
+        public string EAN { get { return Barcode; } set { Barcode = value; } }
+        public string Nazwa { get { return Name; } set { Name = value; } }
+        public string ITM8 { get { return ItemCode; } set { ItemCode = value; } }
+        public decimal Ilesztuk { get { return PieceCount; } set { PieceCount = value; } }
+        public decimal cn { get { return NetPrice; } set { NetPrice = value; } }
+        public decimal cb { get { return GrossPrice; } set { GrossPrice = value; } }
+        public int dvl { get { return DeliveryDays; } set { DeliveryDays = value; } }
 
         public ClassItemHistoria() { Init(); }
         /// <summary>

@@ -6,6 +6,8 @@ namespace PriceChecker
     {
         public string Barcode;
         public string ItemCode;
+        public string ean { get { return Barcode; } set { Barcode = value; } }
+        public string itm8 { get { return ItemCode; } set { ItemCode = value; } }
         public decimal stara;
         public decimal promocyjna;
 

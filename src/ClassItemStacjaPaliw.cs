@@ -11,6 +11,10 @@ namespace PriceChecker
         public int Id;
         public bool Found;
         public string Name;
+        public string Ean { get { return Barcode; } set { Barcode = value; } }
+        public string Nazwa { get { return Name; } set { Name = value; } }
+        public int Vat { get { return VatRate; } set { VatRate = value; } }
+        public string Jm { get { return Unit; } set { Unit = value; } }
 
         public ClassItemStacjaPaliw() { Init(); }
 

@@ -10,6 +10,7 @@ namespace PriceChecker
     /// structure, so reordering or retyping fields would break any marshalling that relies on that
     /// layout.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
     public  class SYSTEM_POWER_STATUS_EX2
     {
         /// <summary>
@@ -139,6 +140,7 @@ namespace PriceChecker
     /// <summary>
     /// The SYSTEM_POWER_STATUS_EX structure defines the current system power state.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
     public  class SYSTEM_POWER_STATUS_EX
     {
         /// <summary>

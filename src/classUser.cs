@@ -102,7 +102,7 @@ namespace PriceChecker
              row["typ"] = _typ;
              row["hash"] = getMd5Hash(_pin);
              tbl.Rows.Add(row);
-              tbl.WriteXml(Program.ApplicationPath + @"\users.txt");
+              tbl.WriteXml(Program.ApplicationPath + @"\users.txt", XmlWriteMode.WriteSchema);
            
         }
         public void ChangePin(string _nazwa,string _pin)
@@ -117,7 +117,7 @@ namespace PriceChecker
                     }
                 tbl.AcceptChanges();
             }
-            tbl.WriteXml(Program.ApplicationPath + @"\users.txt");
+            tbl.WriteXml(Program.ApplicationPath + @"\users.txt", XmlWriteMode.WriteSchema);
            
         }
         public void DeleteUser(string _nazwa)
@@ -132,7 +132,7 @@ namespace PriceChecker
                     break;
                 }
             }
-            tbl.WriteXml(Program.ApplicationPath + @"\users.txt");
+            tbl.WriteXml(Program.ApplicationPath + @"\users.txt", XmlWriteMode.WriteSchema);
         }
 
   }

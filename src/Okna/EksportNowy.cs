@@ -773,8 +773,8 @@ namespace PriceChecker.Okna
             InitializeComponent();
             this.Size = new System.Drawing.Size(240, 320);
 
-            Jalvezo.Oglib.okno.Full(this);
-            Jalvezo.Oglib.okno.CheckMC3000(this);
+            okno.Full(this);
+            okno.CheckMC3000(this);
 
             var rr = new System.Drawing.Point(0, 0);
             // All section panels share one position. Only the one made visible and brought to the
@@ -814,7 +814,7 @@ namespace PriceChecker.Okna
             // Label printing is offered only when the Bluetooth printer is enabled. The losses
             // print button is hidden the same way when the losses panel is opened.
             this.buttonWydrukEtykiet.Visible = Parametry.BTPrinterUse;
-            Jalvezo.Oglib.okno.CursorHide();
+            okno.CursorHide();
         }
 
         private void buttonZamowienia_Click(object sender, EventArgs e)
@@ -1941,7 +1941,7 @@ namespace PriceChecker.Okna
                 PanelT.Hide();
                 // Pending is cleared here and is not read anywhere else in this form.
                 Pending = false;
-                Jalvezo.Oglib.okno.CursorHide();
+                okno.CursorHide();
 
 
                 if (!pom)
@@ -2354,7 +2354,7 @@ namespace PriceChecker.Okna
             if (new Common().IleDokumenty() == 0)
                 return;
 
-            Jalvezo.Oglib.okno.CursorShow();
+            okno.CursorShow();
             // The shared connection must be closed for File.Copy to read a complete database file.
             // It is reopened on every path below.
             Program.SqlConnZamowienia.Close();
@@ -2445,7 +2445,7 @@ namespace PriceChecker.Okna
             }
 
 
-            Jalvezo.Oglib.okno.CursorHide();
+            okno.CursorHide();
             Cursor.Current = Cursors.Default;
             Cursor.Hide();
             if (!pom)
@@ -2474,7 +2474,7 @@ namespace PriceChecker.Okna
             if (new Common().IleDokumenty() == 0)
                 return;
 
-            Jalvezo.Oglib.okno.CursorShow();
+            okno.CursorShow();
             Program.SqlConnZamowienia.Close();
 
             try
@@ -2540,7 +2540,7 @@ namespace PriceChecker.Okna
             }
 
 
-            Jalvezo.Oglib.okno.CursorHide();
+            okno.CursorHide();
             Cursor.Current = Cursors.Default;
             Cursor.Hide();
             if (!pom)
@@ -2565,7 +2565,7 @@ namespace PriceChecker.Okna
             {
                 
                 SQLiteCommand cmd = new SQLiteCommand("", Program.SqlConnZamowienia);
-                Jalvezo.Oglib.okno.CursorShow();
+                okno.CursorShow();
                 cmd.CommandText = "Delete from dokumenty"; cmd.ExecuteNonQuery();
                 cmd.CommandText = "Delete from pozycje"; cmd.ExecuteNonQuery(); 
                 try
@@ -2580,7 +2580,7 @@ namespace PriceChecker.Okna
                     cmd.CommandText = "VACUUM"; cmd.ExecuteNonQuery();
                 }
                 catch { }
-                Jalvezo.Oglib.okno.CursorHide();
+                okno.CursorHide();
             }
         }
 

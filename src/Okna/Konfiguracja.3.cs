@@ -746,6 +746,25 @@ namespace PriceChecker.Okna
             new Common().PrintAnyCommand(strlabel, printer, port, baudrate);
         }
 
+        private void linkLabelTestWydruku_Click(object sender, EventArgs e)
+        {
+            if (!checkBoxUseBTPrinter.Checked)
+                return;
+
+            // ~WC makes the printer print its configuration label.
+            string strlabel = @"~WC" + "\r\n";
+            string port = bt_comboBox1.Text;
+            string printer = labelBTPrinterName.Text;
+            int baudrate = 19200;
+            try
+            {
+                baudrate = Int32.Parse(bt_comboBox2.Text);
+            }
+            catch { }
+
+            new Common().PrintAnyCommand(strlabel, printer, port, baudrate);
+        }
+
         private void linkLabelBTSendFonts_Click(object sender, EventArgs e)
         {
             byte[] data;

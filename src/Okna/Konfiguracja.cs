@@ -229,7 +229,7 @@ namespace PriceChecker.Okna
         /// import, but the Windows CE loader resolves all of them to the same coredll.
         /// </summary>
         [DllImport("CoreDll.dll")]
-        public static extern void GlobalMemoryStatus(ref MEMORYSTATUS lpBuffer);
+        public static extern void GlobalMemoryStatus(ref Tools.MEMORYSTATUS lpBuffer);
 
         /// <summary>
         /// SYSTEM_POWER_STATUS_EX is passed without ref, so it must stay a reference type (class)

@@ -11,7 +11,6 @@ using System.Runtime.InteropServices;
 using InTheHand.Net.Sockets;
 using System.Threading;
 using System.Net.NetworkInformation;
-using Symbol.ResourceCoordination;
 using System.IO;
 using Ionic.Zip;
 using PriviLor.Okna;

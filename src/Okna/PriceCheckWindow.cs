@@ -12,7 +12,6 @@ using PriceChecker.Properties;
 using PriviLor.Okna;
 using Symbol.Barcode2;
 using Symbol.Keyboard;
-using Symbol.ResourceCoordination;
 
 namespace PriceChecker.Okna
 {
@@ -1281,7 +1280,7 @@ namespace PriceChecker.Okna
 			int ilosc = 0;
 			if (Parametry.PodawajIloscEtykiet)
 			{
-				InputBox inputBox = new InputBox("Podaj ilość etykiet", "1", zeZnakiem: false);
+				InputBox inputBox = new InputBox("Podaj ilość etykiet", "1", password: false);
 				inputBox.NumericOnly = true;
 				inputBox.ZeZnakiem = true;
 				if (inputBox.ShowDialog() != DialogResult.OK)
@@ -1537,7 +1536,7 @@ namespace PriceChecker.Okna
 			{
 				defaultValue = Items[0].IloscZEAN.ToString().Replace(",", ".");
 			}
-			InputBoxStraty inputBoxStraty = new InputBoxStraty("Podaj ilość:", defaultValue, zeZnakiem: false, bUnNumeric: true);
+			InputBoxStraty inputBoxStraty = new InputBoxStraty("Podaj ilość:", defaultValue, false, true);
 			inputBoxStraty.Item = Items[0];
 			inputBoxStraty.labelInfo.Text = info;
 			if (inputBoxStraty.ShowDialog() != DialogResult.OK)
@@ -1695,7 +1694,7 @@ namespace PriceChecker.Okna
 					return;
 				}
 				BlokadaSkanera = true;
-				InputBox inputBox = new InputBox("Uzupełnienie towaru\n" + Items[0].Nazwa.Replace('\u0080'.ToString(), "") + "\n\nDostępna ilość:" + Items[0].StanMag.ToString("0.##"), "", zeZnakiem: false);
+				InputBox inputBox = new InputBox("Uzupełnienie towaru\n" + Items[0].Nazwa.Replace('\u0080'.ToString(), "") + "\n\nDostępna ilość:" + Items[0].StanMag.ToString("0.##"), "", password: false);
 				inputBox.StanMag = Items[0].StanMag;
 				// The dialog is given the stock level and told to check the entry against it.
 				inputBox.SprawdzajPrzekroczenieStanu = true;
@@ -1914,7 +1913,7 @@ namespace PriceChecker.Okna
 			panelWeeks.Visible = true;
 			// Both EAN and ITM8 must be numeric; a non-numeric value throws here, after the
 			// scanner is already blocked and the panel shown.
-			DataTable dataTable = ClassSearch.Historia(long.Parse(Items[0].EAN), int.Parse(Items[0].ITM8), bHandly: true, bTransakcjeSklepu: false);
+			DataTable dataTable = ClassSearch.Historia(long.Parse(Items[0].EAN), int.Parse(Items[0].ITM8), true, false);
 			string text = "Sprzedaż w tygodniach:\r\n";
 			text += Items[0].Nazwa;
 			text += "\r\n";

@@ -523,7 +523,7 @@ namespace PriceChecker.Okna
 
             okno.CursorHide();
 
-            if (Okna.Program.Test)
+            if (Program.Test)
             {
                 textBox1.Text = "7622210025753";
             }
@@ -531,7 +531,7 @@ namespace PriceChecker.Okna
             try
             {
                 // If the query fails, IstniejaKodyDostaw keeps its previous value.
-                Okna.Program.IstniejaKodyDostaw = new Jalvezo.JalvezoSQLite().GetInt("SELECT COUNT(*) FROM kodydostaw", Okna.Program.SqlConnTowary) > 0;
+                Program.IstniejaKodyDostaw = new Jalvezo.JalvezoSQLite().GetInt("SELECT COUNT(*) FROM kodydostaw", Program.SqlConnTowary) > 0;
             }
             catch { /*jeśli nie ma plików na karcie to zapisuje wartość false*/ }
 
@@ -757,7 +757,7 @@ namespace PriceChecker.Okna
             #endregion
 
             #region --- wykonanie SELECT ---
-            SQLiteCommand cmd = new SQLiteCommand("SELECT ean,cz,cs,stan,vat,jm,id,nazwa FROM towarysp WHERE ean=@ean", Okna.Program.SqlConnTowarySp);
+            SQLiteCommand cmd = new SQLiteCommand("SELECT ean,cz,cs,stan,vat,jm,id,nazwa FROM towarysp WHERE ean=@ean", Program.SqlConnTowarySp);
             cmd.Parameters.AddWithValue("@ean", ean);
 
             SQLiteDataReader reader = null;
@@ -951,7 +951,7 @@ namespace PriceChecker.Okna
             {
                 if (Parametry.SzukajPoQUALEFEN8)
                 {
-                    Item = ClassSearch.SearchQUALEFEN8(code);
+                    Item = ClassSearch.SearchITM8(code);
                 }
 
                 if (!Item.Found)
@@ -992,7 +992,7 @@ namespace PriceChecker.Okna
                     string podpowiedz = "";
                     string QUALEFEN8 = "";
                     Item.EAN = code;
-                    Program.DokumentInw.ZnajdzPozycje(Item.EAN, out DID, out ILE, out podpowiedz, out QUALEFEN8);
+                    Program.DokumentInw.ZnajdzPozycje(Item.EAN, ref DID, ref ILE, ref podpowiedz, ref QUALEFEN8);
                     if (DID > -1)
                     {
                         Item.EAN = code;
@@ -1004,7 +1004,7 @@ namespace PriceChecker.Okna
                 }
             }
 
-            if (Okna.Parametry.PlaySound)
+            if (Parametry.PlaySound)
             {
                 okno.CursorHide();
                 if (Item.Found)
@@ -1020,7 +1020,7 @@ namespace PriceChecker.Okna
             {
                 if (!Program.DokumentInw.TrybStacji)
                 {
-                    Item.Nazwa = Okna.Parametry.NowyTowar;
+                    Item.Nazwa = Parametry.NowyTowar;
                     Item.EAN = code;
                     Item.COLI = "0";
                     Item.Found = true;
@@ -1152,7 +1152,7 @@ namespace PriceChecker.Okna
 
                 if (pictureBoxDodaj.Visible)
                 {
-                    if (Okna.Parametry.InwentaryzacjaAutoOknoIlosci)
+                    if (Parametry.InwentaryzacjaAutoOknoIlosci)
                     {
                         MethodInvoker3 kwasMon2 = new MethodInvoker3(buttonDodaj_Click);
                         // The quantity window is opened through Invoke with two null arguments,
@@ -1400,8 +1400,6 @@ namespace PriceChecker.Okna
             #endregion
 
 
-            enumTypDok typdok;
-            typdok = Program.DokumentInw.Typ;
             
             string input = "";
 

@@ -142,7 +142,7 @@ namespace PriceChecker.Okna
             // is touched.
             if ((power.BatteryFlag == 0x08) && (batteryPercent <= 20) && (power.ACLineStatus != 1))
             {
-                if (new Okna.MessageBoxEx().Show("Przed rozpoczęciem tej operacji należy podłączyć kolektor do ładowania." +
+                if (new MessageBoxEx().Show("Przed rozpoczęciem tej operacji należy podłączyć kolektor do ładowania." +
                     "\nCzy kontynuować operację czyszczenia pamieci?", "Ostrzeżenie", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1) != System.Windows.Forms.DialogResult.Yes)
                     return;
             }
@@ -181,7 +181,7 @@ namespace PriceChecker.Okna
 
                     // On an extraction error the message is shown and the wipe stops, so nothing
                     // is launched from a partial extract.
-                    new Okna.MessageBoxEx().Show(ex.Message);
+                    new MessageBoxEx().Show(ex.Message);
 
                     return;
                 }
@@ -190,7 +190,7 @@ namespace PriceChecker.Okna
             // The wipe is offered only if the launcher exists after extraction. Without it the
             // method ends silently.
             if (System.IO.File.Exists(@"\Temp\OSUpdate\2100c60Aen_TEMP.lnk"))
-                if (new Okna.MessageBoxEx().Show("Czy wykonać czyszczenie dysku \"Platform\"?", "Komunikat",
+                if (new MessageBoxEx().Show("Czy wykonać czyszczenie dysku \"Platform\"?", "Komunikat",
                     System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1) ==
                     System.Windows.Forms.DialogResult.Yes)
                 {
@@ -221,7 +221,7 @@ namespace PriceChecker.Okna
 
             if (tryb == enumTrybTransmisji.ActiveSync)
             {
-                new Okna.MessageBoxEx().Show("W celu aktualizacji kolektora podłączonego do komputera \"bazowego\" należy wybrać tryb transmisji \"PENDRIVE\"");
+                new MessageBoxEx().Show("W celu aktualizacji kolektora podłączonego do komputera \"bazowego\" należy wybrać tryb transmisji \"PENDRIVE\"");
                 return;
             }
 
@@ -292,7 +292,7 @@ namespace PriceChecker.Okna
             // ustawienie na ActiveSync
             new Common().UstawActiveSync(true);
             okno.CursorHide();
-            new Okna.MessageBoxEx().Show("Kolektor ustawiono w tryb ACTIVESYNC");
+            new MessageBoxEx().Show("Kolektor ustawiono w tryb ACTIVESYNC");
         }
 
         private void buttonUstawPendrive_Click(object sender, EventArgs e)
@@ -301,7 +301,7 @@ namespace PriceChecker.Okna
             // ustawienie na MassStorage
             new Common().UstawMassStorage(true);
             okno.CursorHide();
-            new Okna.MessageBoxEx().Show("Kolektor ustawiono w tryb PENDRIVE");
+            new MessageBoxEx().Show("Kolektor ustawiono w tryb PENDRIVE");
         }
 
         private void linkLabelSetDateTime_Click(object sender, EventArgs e)
@@ -398,7 +398,7 @@ namespace PriceChecker.Okna
 
         private void buttonSoftReset_Click(object sender, EventArgs e)
         {
-            if (new Okna.MessageBoxEx().Show("Czy wykonać soft reset kolektora?", "Komunikat",
+            if (new MessageBoxEx().Show("Czy wykonać soft reset kolektora?", "Komunikat",
                 System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1) ==
                 System.Windows.Forms.DialogResult.Yes)
             {

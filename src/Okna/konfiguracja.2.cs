@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Text;
-using PriceChecker.Pomoc;
 using InTheHand.Net.Sockets;
 using InTheHand.Net.Bluetooth;
 
@@ -31,7 +30,7 @@ namespace PriceChecker.Okna
             StringBuilder sb = new StringBuilder();
             try
             {
-                MEMORYSTATUS mst = new MEMORYSTATUS();
+                Tools.MEMORYSTATUS mst = new Tools.MEMORYSTATUS();
                 GlobalMemoryStatus(ref mst);
                 UInt32 PhysOnDevice = mst.dwTotalPhys / 1024;
                 UInt32 PhysFree = mst.dwAvailPhys / 1024;
@@ -209,7 +208,7 @@ namespace PriceChecker.Okna
             
             listBox4.DataSource = Program.ListaPrzyczynPrzeceny;
             listBox4.DisplayMember = "nazwa";
-            listBox1.ValueMember = "nazwa";
+            listBox4.ValueMember = "nazwa";
 
             checkBoxZapisujPrzyczynePrzeceny.Checked = Parametry.ZapisujPrzyczynePrzeceny;
 

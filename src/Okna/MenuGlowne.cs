@@ -1,0 +1,51 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace PriceChecker.Okna
+{
+    /// <summary>
+    /// The main menu: one button for each window of the program.
+    /// </summary>
+    public class MenuGlowne : Form
+    {
+        private int nastepnyY = 10;
+
+        public MenuGlowne()
+        {
+            this.SuspendLayout();
+            this.BackColor = Color.White;
+            this.ClientSize = new Size(240, 320);
+            this.AutoScroll = true;
+            this.Name = "MenuGlowne";
+            this.Text = Program.NazwaProgramu + (Program.Demo ? " (DEMO)" : "");
+            DodajPrzycisk("Sprawdzanie cen", () => new PriceCheckWindow());
+            DodajPrzycisk("Zamówienia", () => new ListaDokumentow());
+            DodajPrzycisk("Dokumenty detaliczne", () => new ListaDokumentowDetal());
+            DodajPrzycisk("Inwentaryzacja", () => new ListaInwentur(1));
+            if (Parametry.StacjaPaliw)
+                DodajPrzycisk("PZ stacji paliw", () => new ListaInwentur(2));
+            DodajPrzycisk("Import", () => new ImportNowy());
+            DodajPrzycisk("Eksport", () => new EksportNowy());
+            DodajPrzycisk("Ustawienia", () => new Konfiguracja());
+            DodajPrzycisk("Narzędzia", () => new Tools());
+            this.ResumeLayout(false);
+        }
+
+        private void DodajPrzycisk(string napis, Func<Form> okno)
+        {
+            Button przycisk = new Button();
+            przycisk.BackColor = Color.White;
+            przycisk.Location = new Point(10, nastepnyY);
+            przycisk.Size = new Size(220, 30);
+            przycisk.Text = napis;
+            przycisk.Click += delegate
+            {
+                using (Form f = okno())
+                    f.ShowDialog();
+            };
+            this.Controls.Add(przycisk);
+            nastepnyY += 34;
+        }
+    }
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using PriceChecker;
+
+namespace PriviLor.Okna
+{
+	/// <summary>
+	/// Lists the lines of the current order (Program.Dokument), of a retail document, or with
+	/// Inwentura of Program.DokumentInw; with Etykiety, Kompletacja, Straty or Przeceny the
+	/// queued labels, restocking, losses or markdowns. Lines are changed or deleted through the
+	/// owning class's own methods; retail lines are only shown.
+	/// </summary>
+	public class DokPodgladL3 : Form
+	{
+		public bool Etykiety { get; set; }
+		public bool Kompletacja { get; set; }
+		public bool Straty { get; set; }
+		public bool Przeceny { get; set; }
+		public bool Inwentura { get; set; }
+
+		private readonly ClassDokumentDetaliczny dokumentDetaliczny;
+		private ListView lista;
+		private Button buttonZmien;
+		private Button buttonUsun;
+
+		public DokPodgladL3()
+		{
+			this.SuspendLayout();
+			this.lista = new ListView();
+			this.lista.FullRowSelect = true;
+			this.lista.View = View.Details;
+			this.lista.Location = new Point(0, 0);
+			this.lista.Size = new Size(240, 265);
+			this.lista.Columns.Add("Nazwa", 120, HorizontalAlignment.Left);
+			this.lista.Columns.Add("EAN", 70, HorizontalAlignment.Left);
+			this.lista.Columns.Add("Ilość", 45, HorizontalAlignment.Right);
+			this.buttonZmien = Przycisk("Zmień ilość", 0, new EventHandler(this.buttonZmien_Click));
+			this.buttonUsun = Przycisk("Usuń", 80, new EventHandler(this.buttonUsun_Click));
+			Przycisk("Powrót", 160, delegate { this.Close(); });
+			this.Controls.Add(this.lista);
+			this.BackColor = Color.White;
+			this.ClientSize = new Size(240, 320);
+			this.Name = "DokPodgladL3";
+			this.Load += delegate { Wypelnij(); };
+			this.ResumeLayout(false);
+			PriceChecker.okno.Full(this);
+			PriceChecker.okno.CheckMC3000(this);
+		}
+
+		public DokPodgladL3(ClassDokumentDetaliczny dokument) : this()
+		{
+			dokumentDetaliczny = dokument;
+		}
+
+		private Button Przycisk(string napis, int x, EventHandler akcja)
+		{
+			Button przycisk = new Button();
+			przycisk.BackColor = Color.White;
+			przycisk.Location = new Point(x, 270);
+			przycisk.Size = new Size(78, 45);
+			przycisk.Text = napis;
+			przycisk.Click += akcja;
+			this.Controls.Add(przycisk);
+			return przycisk;
+		}
+
+		private string Tabela
+		{
+			get
+			{
+				if (Kompletacja) return "uzupelnienie";
+				if (Etykiety) return "etykiety";
+				if (Straty) return "straty";
+				if (Przeceny) return "przeceny";
+				return null;
+			}
+		}
+
+		private DataTable Pozycje()
+		{
+			if (dokumentDetaliczny != null) return dokumentDetaliczny.WszystkiePozycje();
+			if (Tabela != null) return new Jalvezo.JalvezoSQLite().FillDataTableSQL(PriceChecker.Program.SqlConnZamowienia, "SELECT * FROM " + Tabela + " ORDER BY id");
+			if (Inwentura) return PriceChecker.Program.DokumentInw.WszystkiePozycje();
+			return PriceChecker.Program.Dokument.WszystkiePozycje();
+		}
+
+		private void Wypelnij()
+		{
+			lista.Items.Clear();
+			foreach (DataRow r in Pozycje().Rows)
+			{
+				ListViewItem pozycja = new ListViewItem(new string[] { r["nazwa"].ToString(), r["ean"].ToString(), Convert.ToDecimal(r["ilosc"]).ToString("0.##") });
+				pozycja.Tag = Convert.ToInt32(r["id"]);
+				lista.Items.Add(pozycja);
+			}
+			// Labels, losses and markdowns are only deleted; retail lines are only shown.
+			buttonZmien.Visible = dokumentDetaliczny == null && (Tabela == null || Kompletacja);
+			buttonUsun.Visible = dokumentDetaliczny == null;
+		}
+
+		private int Wybrana()
+		{
+			return lista.SelectedItems.Count == 0 ? -1 : (int)lista.SelectedItems[0].Tag;
+		}
+
+		private void buttonZmien_Click(object sender, EventArgs e)
+		{
+			int id = Wybrana();
+			if (id < 0) return;
+			InputBox dlg = new InputBox("Podaj nową ilość", lista.SelectedItems[0].SubItems[2].Text, false);
+			dlg.NumericOnly = true;
+			if (dlg.ShowDialog() != DialogResult.OK) return;
+			decimal ilosc;
+			if (!decimal.TryParse(dlg.textBox1.Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out ilosc)) return;
+			if (Kompletacja) new Common().ZmienIloscWKompletacji(id, (int)ilosc);
+			else if (Inwentura) PriceChecker.Program.DokumentInw.ZMienIloscPozycji(id, ilosc);
+			else PriceChecker.Program.Dokument.ZMienIloscPozycji(id, ilosc);
+			Wypelnij();
+		}
+
+		private void buttonUsun_Click(object sender, EventArgs e)
+		{
+			int id = Wybrana();
+			if (id < 0) return;
+			if (new MessageBoxEx().Show("Czy na pewno usunąć zaznaczoną pozycję?", "Ostrzeżenie", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) != DialogResult.Yes) return;
+			Common common = new Common();
+			if (Kompletacja) common.UsunZKompletacji(id);
+			else if (Etykiety) common.UsunEtykiete(id);
+			else if (Straty) common.UsunStrate(id);
+			else if (Przeceny) common.UsunPrzecene(id);
+			else if (Inwentura) PriceChecker.Program.DokumentInw.UsunPozycje(id);
+			else PriceChecker.Program.Dokument.UsunPozycje(id);
+			Wypelnij();
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PriceChecker.Tests
+{
+    /// <summary>
+    /// A fresh application folder holding the shipped schemas, started as the program starts.
+    /// </summary>
+    public sealed class Folder : IDisposable
+    {
+        public readonly string Path;
+
+        public Folder()
+        {
+            Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pc-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path);
+            foreach (string sql in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.sql"))
+                File.Copy(sql, System.IO.Path.Combine(Path, System.IO.Path.GetFileName(sql)));
+        }
+
+        public Folder Start()
+        {
+            Program.Uruchom(Path);
+            return this;
+        }
+
+        public void Dispose()
+        {
+            Close();
+            try { Directory.Delete(Path, true); } catch { }
+        }
+
+        /// <summary>Closes the databases, as the end of the program does.</summary>
+        public void Close()
+        {
+            foreach (var c in new[] { Program.SqlConnZamowienia, Program.SqlConnTowary, Program.SqlConnTowarySp, Program.SqlConnOkresyTygodniowe })
+                if (c != null) c.Close();
+        }
+    }
+}
