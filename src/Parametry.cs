@@ -59,7 +59,7 @@ namespace PriceChecker
         public static string ShowCieszyCenkaMethod = "I";
         public static bool ShowMarzazDodatkowych = false;
         public static bool NiebieskiKolorTylkoDzisiaj = false;
-        public static bool PlanogramyWszsytkie = false;
+        public static bool PlanogramyWszsytkie = true;
         public static bool StratyZapiszPriorytetowy = false;
         public static bool StratyFullInfo = false;
         public static bool ZapisujPrzyczynePrzeceny = false;

@@ -122,17 +122,21 @@ namespace PriceChecker
         }
 
         /// <summary>
-        /// A list kept in the application folder, or an empty one with its "nazwa" column when the
-        /// file is not there yet.
+        /// A list of the application folder (column "nazwa"); the program ships each with its
+        /// first entries. Null when it can't be read, so the windows build their defaults.
         /// </summary>
         private static DataTable WczytajListe(string plik)
         {
-            DataTable lista = new DataTable(Path.GetFileNameWithoutExtension(plik));
-            if (File.Exists(Path.Combine(ApplicationPath, plik)))
+            try
+            {
+                DataTable lista = new DataTable();
                 lista.ReadXml(Path.Combine(ApplicationPath, plik));
-            else
-                lista.Columns.Add("nazwa", typeof(string));
-            return lista;
+                return lista;
+            }
+            catch
+            {
+                return null;
+            }
         }
 
         /// <summary>

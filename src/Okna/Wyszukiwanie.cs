@@ -98,7 +98,7 @@ namespace PriceChecker.Okna
                         { 
                         }
                     }
-                    else if (Parametry.SearchTNom.Length == 6)
+                    else if (Parametry.SearchTNom.Length == 8)
                     {
                         textBoxn1.Text = Parametry.SearchTNom.Substring(0, 2);
                         textBoxn2.Text = Parametry.SearchTNom.Substring(3, 2);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -17,8 +18,22 @@ namespace PriceChecker.Tests
         {
             Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pc-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path);
-            foreach (string sql in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.sql"))
+            foreach (string sql in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.sql").Concat(Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.txt")))
                 File.Copy(sql, System.IO.Path.Combine(Path, System.IO.Path.GetFileName(sql)));
+        }
+
+        /// <summary>
+        /// Builds a database of the application folder from a schema the PC stand-in ships, with
+        /// the test's own rows.
+        /// </summary>
+        public Folder Database(string file, string schema, string rows)
+        {
+            using (var c = new System.Data.SQLite.SQLiteConnection("Data Source=" + System.IO.Path.Combine(Path, file)))
+            {
+                c.Open();
+                new System.Data.SQLite.SQLiteCommand(File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schema)) + rows, c).ExecuteNonQuery();
+            }
+            return this;
         }
 
         public Folder Start()
