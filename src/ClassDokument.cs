@@ -542,7 +542,7 @@ namespace PriceChecker
             {
                 cmd.CommandText = "select COUNT(id) FROM pozycje WHERE ean=@ean AND idDok=@idDok";
                 cmd.Parameters.AddWithValue("@ean", Item.EAN);
-                cmd.Parameters.AddWithValue("@IdDok", this.idDok);
+                cmd.Parameters.AddWithValue("@idDok", this.idDok);
                 try
                 {
                     // If the count fails, kt stays 0 and the method falls through to an insert.
@@ -585,7 +585,7 @@ namespace PriceChecker
                 cmd.Parameters.AddWithValue("@ean", Item.EAN);
                 cmd.Parameters.AddWithValue("@ilecoli", ilecoli);
                 cmd.Parameters.AddWithValue("@ilosc", ilecoli * ilewcoli);
-                cmd.Parameters.AddWithValue("@IdDok", this.idDok);
+                cmd.Parameters.AddWithValue("@idDok", this.idDok);
             }
 
 

@@ -690,7 +690,7 @@ namespace PriceChecker
                 sqcmd.CommandText = "select COUNT(id) FROM pozycjeinw WHERE ean=@ean AND idDok=@idDok";
                 if (TrybStacji) sqcmd.CommandText = "select COUNT(id) FROM pozycjesp WHERE ean=@ean AND idDok=@idDok";
                 sqcmd.Parameters.AddWithValue("@ean", Item.EAN);
-                sqcmd.Parameters.AddWithValue("@IdDok", this.idDok);
+                sqcmd.Parameters.AddWithValue("@idDok", this.idDok);
                 try
                 {
                     // If the count fails, _ile stays 0 and a new line is inserted, as if the EAN
@@ -744,7 +744,7 @@ namespace PriceChecker
                 sqcmd.Parameters.AddWithValue("@ean", Item.EAN);
                 sqcmd.Parameters.AddWithValue("@ilecoli", 0);
                 sqcmd.Parameters.AddWithValue("@ilosc", ilosc);
-                sqcmd.Parameters.AddWithValue("@IdDok", this.idDok);
+                sqcmd.Parameters.AddWithValue("@idDok", this.idDok);
                 
             }
             try
@@ -773,7 +773,7 @@ namespace PriceChecker
                 sqcmd.CommandText = "select COUNT(id) FROM pozycjeinw WHERE ean=@ean AND idDok=@idDok";
                 if (TrybStacji) sqcmd.CommandText = "select COUNT(id) FROM pozycjesp WHERE ean=@ean AND idDok=@idDok";
                 sqcmd.Parameters.AddWithValue("@ean", Item.Barcode);
-                sqcmd.Parameters.AddWithValue("@IdDok", this.idDok);
+                sqcmd.Parameters.AddWithValue("@idDok", this.idDok);
                 try
                 {
                     _ile = Convert.ToInt32(sqcmd.ExecuteScalar());
@@ -816,7 +816,7 @@ namespace PriceChecker
                 sqcmd.Parameters.AddWithValue("@ean", Item.Barcode);
                 sqcmd.Parameters.AddWithValue("@ilecoli", 0);
                 sqcmd.Parameters.AddWithValue("@ilosc", ilosc);
-                sqcmd.Parameters.AddWithValue("@IdDok", this.idDok);
+                sqcmd.Parameters.AddWithValue("@idDok", this.idDok);
 
             }
             try

@@ -2218,7 +2218,7 @@ namespace PriceChecker.Okna
             {
                 cmd.CommandText = "SELECT COUNT(id) FROM pozycjesp WHERE IdDok=@DokId AND ean=@ean";
                 cmd.Parameters.AddWithValue("@ean", ItemSp.Ean);
-                cmd.Parameters.AddWithValue("@dokid", Program.DokumentInw.IdDok);
+                cmd.Parameters.AddWithValue("@DokId", Program.DokumentInw.IdDok);
 
                 il = new Jalvezo.JalvezoSQLite().GetInt(cmd);
             }
@@ -2226,7 +2226,7 @@ namespace PriceChecker.Okna
             {
                 cmd.CommandText = "SELECT COUNT(id) FROM pozycjeinw WHERE IdDok=@DokId AND ean=@ean";
                 cmd.Parameters.AddWithValue("@ean", Item.EAN);
-                cmd.Parameters.AddWithValue("@dokid", Program.DokumentInw.IdDok);
+                cmd.Parameters.AddWithValue("@DokId", Program.DokumentInw.IdDok);
 
                 il = new Jalvezo.JalvezoSQLite().GetInt(cmd);
             }

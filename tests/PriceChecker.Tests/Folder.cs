@@ -48,6 +48,20 @@ namespace PriceChecker.Tests
             try { Directory.Delete(Path, true); } catch { }
         }
 
+        /// <summary>
+        /// Starts the PC stand-in on a free port of this machine, with its folder inside the
+        /// application folder, and points the settings at it.
+        /// </summary>
+        public global::Host.Host Pc()
+        {
+            global::Host.Host pc = new global::Host.Host(0, System.IO.Path.Combine(Path, "pc"));
+            Parametry.TransmisjaUSB = false;
+            Parametry.TransmisjaUserHost = "127.0.0.1";
+            Parametry.TransmisjaDefaultPort = pc.Port;
+            Parametry.TransmisjaTimeout = 2;
+            return pc;
+        }
+
         /// <summary>Closes the databases, as the end of the program does.</summary>
         public void Close()
         {

@@ -93,7 +93,7 @@ namespace PriviLor.Okna
 			foreach (DataRow r in Pozycje().Rows)
 			{
 				ListViewItem pozycja = new ListViewItem(new string[] { r["nazwa"].ToString(), r["ean"].ToString(), Convert.ToDecimal(r["ilosc"]).ToString("0.##") });
-				pozycja.Tag = Convert.ToInt32(r["id"]);
+				pozycja.Tag = r;
 				lista.Items.Add(pozycja);
 			}
 			// Labels, losses and markdowns are only deleted; retail lines are only shown.
@@ -101,16 +101,19 @@ namespace PriviLor.Okna
 			buttonUsun.Visible = dokumentDetaliczny == null;
 		}
 
-		private int Wybrana()
+		private DataRow Wybrana()
 		{
-			return lista.SelectedItems.Count == 0 ? -1 : (int)lista.SelectedItems[0].Tag;
+			return lista.SelectedItems.Count == 0 ? null : (DataRow)lista.SelectedItems[0].Tag;
 		}
 
 		private void buttonZmien_Click(object sender, EventArgs e)
 		{
-			int id = Wybrana();
-			if (id < 0) return;
-			InputBox dlg = new InputBox("Podaj nową ilość", lista.SelectedItems[0].SubItems[2].Text, false);
+			DataRow r = Wybrana();
+			if (r == null) return;
+			int id = Convert.ToInt32(r["id"]);
+			// An order line is counted in packages (COLI), the others in pieces.
+			bool zamowienie = !Kompletacja && !Inwentura;
+			InputBox dlg = new InputBox(zamowienie ? "Podaj ilość COLI" : "Podaj nową ilość", Convert.ToDecimal(r[zamowienie ? "ilecoli" : "ilosc"]).ToString("0.##", CultureInfo.InvariantCulture), false);
 			dlg.NumericOnly = true;
 			if (dlg.ShowDialog() != DialogResult.OK) return;
 			decimal ilosc;
@@ -123,8 +126,9 @@ namespace PriviLor.Okna
 
 		private void buttonUsun_Click(object sender, EventArgs e)
 		{
-			int id = Wybrana();
-			if (id < 0) return;
+			DataRow r = Wybrana();
+			if (r == null) return;
+			int id = Convert.ToInt32(r["id"]);
 			if (new MessageBoxEx().Show("Czy na pewno usunąć zaznaczoną pozycję?", "Ostrzeżenie", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) != DialogResult.Yes) return;
 			Common common = new Common();
 			if (Kompletacja) common.UsunZKompletacji(id);
