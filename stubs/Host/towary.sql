@@ -1,5 +1,5 @@
 -- Items database the store PC sends to the handheld (saved there as Program.SQLLITEFile):
--- every table and column the handheld reads. Prices may come as text with a decimal comma.
+-- every table and column the handheld reads.
 CREATE TABLE towary (ean TEXT NOT NULL, nazwa TEXT NOT NULL DEFAULT '', csprzedazy DECIMAL NOT NULL DEFAULT 0, stan DECIMAL NOT NULL DEFAULT 0, rotacja DECIMAL NOT NULL DEFAULT 0, coli TEXT NOT NULL DEFAULT '1', marka TEXT NOT NULL DEFAULT '', czakupu DECIMAL NOT NULL DEFAULT 0, itm8 TEXT NOT NULL DEFAULT '', stan2 DECIMAL NOT NULL DEFAULT 0, roznica DECIMAL NOT NULL DEFAULT 0, priorytet INTEGER NOT NULL DEFAULT 0, nom TEXT NOT NULL DEFAULT '', dostawca TEXT NOT NULL DEFAULT '', aktywny TEXT NOT NULL DEFAULT 'Tak', vat INTEGER NOT NULL DEFAULT 0, dlv INTEGER, zarzad INTEGER, jm TEXT NOT NULL DEFAULT '', przelicznik DECIMAL NOT NULL DEFAULT 1, alert TEXT NOT NULL DEFAULT '', czakupuCAD DECIMAL NOT NULL DEFAULT 0, rotacjasiec DECIMAL NOT NULL DEFAULT 0, ppolki INTEGER NOT NULL DEFAULT 0, iface INTEGER NOT NULL DEFAULT 0, wplanogramie INTEGER NOT NULL DEFAULT 0);
 CREATE TABLE kodyean (ean TEXT NOT NULL, itm8 TEXT NOT NULL, nazwa TEXT NOT NULL DEFAULT '', cena DECIMAL NOT NULL DEFAULT 0, prio INTEGER NOT NULL DEFAULT 0);
 CREATE TABLE kodydostaw (itm8 TEXT NOT NULL, ilosc DECIMAL NOT NULL DEFAULT 0);

@@ -11,7 +11,7 @@ namespace PriceChecker.Tests
     {
         public const string Items = @"
 INSERT INTO towary(ean,nazwa,csprzedazy,stan,rotacja,coli,marka,czakupu,itm8,priorytet,nom,dostawca,vat,jm,przelicznik)
-VALUES ('5901234123457','MLEKO 1L','3,49',25,'4,5','12','LACIATE','2,10','61234567',1,'01 02 03','MLEKPOL',1,'l',1),
+VALUES ('5901234123457','MLEKO 1L',3.49,25,4.5,'12','LACIATE',2.10,'61234567',1,'01 02 03','MLEKPOL',1,'l',1),
        ('5900000000017','CHLEB','4.99',0,1,'1','PIEKARZ',3,'61111111',1,'02 01 01','PIEKARNIA',0,'szt',1),
        ('2912345000000','SER NA WAGE',20,5,1,'1','SERY',12,'61222222',1,'03 01 01','MLECZARNIA',1,'kg',1);
 INSERT INTO promocjewsystemie VALUES('5901234123457','61234567',3.99,3.49,'2026-12-01','2099-12-31');";
