@@ -21,7 +21,7 @@ namespace PriceChecker
         public static bool MC3000 = false;
         public static string ApplicationPath = "";
         public static string SQLLITEFile = "towary.db";
-        public static string FolderMassStorage = "Pendrive";
+        public static string FolderMassStorage = "tmp\\Pendrive";
         public static string SerialNumber = Environment.MachineName;
 
         public static SQLiteConnection SqlConnZamowienia;

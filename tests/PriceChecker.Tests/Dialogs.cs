@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace PriceChecker.Tests
+{
+    /// <summary>
+    /// Runs a window's handler as the user would, answering each message box it opens with
+    /// Yes (or OK) or No, and keeps the messages shown.
+    /// </summary>
+    public static class Dialogs
+    {
+        public static List<string> Run(Action action, bool yes = true)
+        {
+            List<string> shown = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!(f is MessageBoxEx) || !f.Visible) continue;
+                    shown.Add(((MessageBoxEx)f).label1.Text);
+                    FieldInfo ok = typeof(MessageBoxEx).GetField("bOk", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Button button = (Button)ok.GetValue(f);
+                    if (!button.Visible)
+                        button = (Button)typeof(MessageBoxEx).GetField(yes ? "bTak" : "bNie", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    button.PerformClick();
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return shown;
+        }
+    }
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using PriceChecker.Okna;
+using Xunit;
+
+namespace PriceChecker.Tests
+{
+    public class TransferTests
+    {
+        private static string Waiting(Folder f, string name)
+        {
+            return Path.Combine(f.Path, "pc", "do_kolektora", name);
+        }
+
+        /// <summary>A database the PC sends, built in its outbox from a shipped schema.</summary>
+        private static void PcDatabase(Folder f, string name, string schema, string rows)
+        {
+            using (var c = new SQLiteConnection("Data Source=" + Waiting(f, name)))
+            {
+                c.Open();
+                new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schema)) + rows, c).ExecuteNonQuery();
+            }
+        }
+
+        private static void Transfer(global::Host.Host pc, Action handler)
+        {
+            Task<string> serve = Task.Run(() => pc.Serve());
+            Dialogs.Run(handler);
+            serve.Wait(10000);
+        }
+
+        [Fact]
+        public void ImportsTheItemsDatabaseAndTheWeeklyPeriods()
+        {
+            using (Folder f = new Folder().Start())
+            using (ImportNowy okno = new ImportNowy())
+            {
+                global::Host.Host pc = f.Pc();
+                Parametry.TrybTransmisji = enumTrybTransmisji.ActiveSync;
+                PcDatabase(f, "towary.db", "towary.sql", PriceCheckTests.Items + "INSERT INTO parametry VALUES('DataAktualizacji','2026-12-12 08:30:00',NULL);");
+                Transfer(pc, () => PriceCheckTests.Call(okno, "Import2"));
+                Assert.Equal("MLEKO 1L", ClassSearch.Search("5901234123457").Nazwa);
+                Assert.Equal(new DateTime(2026, 12, 12, 8, 30, 0), Parametry.LastUpdate);
+                PcDatabase(f, "weeks.db", "weeks_kolektor.sql", "INSERT INTO pliki VALUES(1,'2026-11-30','2026-12-06'); INSERT INTO pozycje_okresy VALUES(1,5901234123457,61234567,10,34.9);");
+                Transfer(pc, () => PriceCheckTests.Call(okno, "Import_okresy2"));
+                Assert.Equal(1, ClassSearch.Historia(5901234123457, 61234567, true, false).Rows.Count);
+                pc.Stop();
+            }
+        }
+
+        [Fact]
+        public void ImportsOrdersAndMinMaxQuantitiesFromThePc()
+        {
+            using (Folder f = new Folder().Database("towary.db", "towary.sql", PriceCheckTests.Items).Start())
+            using (ImportNowy okno = new ImportNowy())
+            {
+                global::Host.Host pc = f.Pc();
+                Parametry.TrybTransmisji = enumTrybTransmisji.ActiveSync;
+                PcDatabase(f, "do_kolektora.db", "zamowienia.sql", @"
+INSERT INTO dokumenty(data_start,data_end,opis,typ,flaga) VALUES('2026-12-01','2099-12-05','Z PC',0,0);
+INSERT INTO pozycje(IdDok,ean,nazwa,ilosc,ilecoli,ilewcoli,itmdostawy) VALUES(1,'5901234123457','MLEKO 1L',24,2,12,'61234567');");
+                Transfer(pc, () => PriceCheckTests.Call(okno, "buttonGetDocuments_Click", null, EventArgs.Empty));
+                ClassDokument dok = new ClassDokument();
+                Assert.True(dok.Wczytaj(new DateTime(2026, 12, 1), enumTypZamowienia.StandardoweZamowienie, "Z PC"));
+                Assert.Equal(24m, dok.SumaIlosci);
+                PcDatabase(f, "imp_maxminout.db", "zamowienia.sql", "INSERT INTO dodatkowe VALUES('5901234123457',1,9,5,'regał 2',0,'MLEKO 1L');");
+                Transfer(pc, () => PriceCheckTests.Call(okno, "buttonPobierzIlosci_Click", null, EventArgs.Empty));
+                ClassItem item = ClassSearch.Search("5901234123457");
+                item.UzupelnijDodatkowe();
+                Assert.Equal("MIN:1 MAX:9 OPT:5 regał 2", item.InfoDodatkowe);
+                pc.Stop();
+            }
+        }
+
+        [Fact]
+        public void ExportsTheListsAndClearsThem()
+        {
+            using (Folder f = new Folder().Database("towary.db", "towary.sql", PriceCheckTests.Items).Start())
+            using (EksportNowy okno = new EksportNowy())
+            using (PriceCheckWindow cennik = new PriceCheckWindow())
+            {
+                global::Host.Host pc = f.Pc();
+                Parametry.TrybTransmisji = enumTrybTransmisji.ActiveSync;
+                ClassItem item = ClassSearch.Search("5901234123457");
+                cennik.DodajEtykiete(item, "Zwykła", 2);
+                cennik.DodajStrate(item, 1m, "Inne", "jan", item.Marka, item.cenaZakupu);
+                cennik.DodajPrzecene(item, "jan", 1.99m, DateTime.Today, false, 3m, "");
+                new Common().DodajUzupelnienie(item, 4);
+                foreach (string handler in new[] { "button2_Click", "buttonWyslijStraty_Click", "buttonWyslijKompletacja_Click", "buttonSendPrzeceny_Click" })
+                    Transfer(pc, () => PriceCheckTests.Call(okno, handler, null, EventArgs.Empty));
+                string[] received = Directory.GetFiles(Path.Combine(f.Path, "pc", "z_kolektora")).OrderBy(n => n).Select(File.ReadAllText).ToArray();
+                Assert.Equal(4, received.Length);
+                Assert.Contains("Zwykła", received[0]);
+                Assert.Contains("jan", received[1]);
+                Assert.Contains("5901234123457", received[2]);
+                Assert.Contains("1.99", received[3].Replace(",", "."));
+                Common c = new Common();
+                Assert.Equal(0, c.IleEtykiet + c.IleStraty + c.IleKompletacja + c.IlePrzeceny);
+                pc.Stop();
+            }
+        }
+
+        [Fact]
+        public void ReceivingFailsOnTheWrongHeaderAndWhenNoPcAnswers()
+        {
+            using (Folder f = new Folder().Start())
+            using (ImportNowy okno = new ImportNowy())
+            {
+                global::Host.Host pc = f.Pc();
+                typeof(ImportNowy).GetField("PanelT", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(okno, new PanTran());
+                var get = typeof(ImportNowy).GetMethod("GetFileFromPCNormal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                // Nothing waits on the PC, so it asks for data instead of sending.
+                Task<string> serve = Task.Run(() => pc.Serve());
+                object[] args = { Path.Combine(f.Path, "do_kolektora.db"), "" };
+                Assert.False((bool)get.Invoke(okno, args));
+                Assert.Equal("", serve.Result);
+                pc.Stop();
+                args = new object[] { Path.Combine(f.Path, "do_kolektora.db"), "" };
+                Assert.False((bool)get.Invoke(okno, args));
+                Assert.False(File.Exists(Path.Combine(f.Path, "do_kolektora.db")));
+            }
+        }
+
+        [Fact]
+        public void PendriveCopiesToTheStorageFolderAndBack()
+        {
+            using (Folder f = new Folder().Start())
+            {
+                Directory.CreateDirectory(Path.Combine(f.Path, "pendrive"));
+                Program.FolderMassStorage = Path.Combine(f.Path, "pendrive").TrimStart('/').Replace('/', '\\');
+                File.WriteAllText(Path.Combine(f.Path, "etykiety.txt"), "etykiety");
+                using (TransmisjaPendrive wyslij = new TransmisjaPendrive(Program.ApplicationPath + "\\etykiety.txt", false))
+                {
+                    wyslij.Wyslij();
+                    Assert.True(wyslij.result);
+                }
+                Assert.Equal("etykiety", File.ReadAllText(Path.Combine(f.Path, "pendrive", "etykiety.txt")));
+                File.WriteAllText(Path.Combine(f.Path, "pendrive", "do_kolektora.db"), "zamowienia z PC");
+                using (TransmisjaPendrive pobierz = new TransmisjaPendrive(Program.ApplicationPath + "\\do_kolektora.db", true))
+                {
+                    Dialogs.Run(() => pobierz.buttonPobierz_Click(null, EventArgs.Empty));
+                    Assert.True(pobierz.result);
+                }
+                Assert.Equal("zamowienia z PC", File.ReadAllText(Path.Combine(f.Path, "do_kolektora.db")));
+            }
+        }
+    }
+}
