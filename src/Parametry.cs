@@ -91,9 +91,9 @@ namespace PriceChecker
         public static int BTPrinterBaudrate = 19200;
         public static int BTPRinterDpi = 200;
         public static string BTPrinterHeadAction = "calibrate";
-        public static int BTPrinterOffTimeout = 0;
+        public static int BTPrinterOffTimeout = 1;
         public static bool BTSleepModeOn = false;
-        public static int BTSleepModeTimeout = 0;
+        public static int BTSleepModeTimeout = 1;
         public static bool BTWiFiEnabled = false;
         public static string BTPolkaEtykietaSize = "52,5x38";
         public static bool BTNowyFormatEtykiet = false;

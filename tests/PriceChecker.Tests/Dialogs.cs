@@ -8,18 +8,26 @@ namespace PriceChecker.Tests
 {
     /// <summary>
     /// Runs a window's handler as the user would, answering each message box it opens with
-    /// Yes (or OK) or No, and keeps the messages shown.
+    /// Yes (or OK) or No and each input box with the next of the given entries, and keeps the
+    /// messages shown.
     /// </summary>
     public static class Dialogs
     {
-        public static List<string> Run(Action action, bool yes = true)
+        public static List<string> Run(Action action, bool yes = true, params string[] entries)
         {
+            Queue<string> wpisy = new Queue<string>(entries);
             List<string> shown = new List<string>();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
+                    PriviLor.Okna.InputBox input = f as PriviLor.Okna.InputBox;
+                    if (input != null && f.Visible && wpisy.Count > 0)
+                    {
+                        input.textBox1.Text = wpisy.Dequeue();
+                        typeof(PriviLor.Okna.InputBox).GetMethod("button2_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, new object[] { null, null });
+                    }
                     if (!(f is MessageBoxEx) || !f.Visible) continue;
                     shown.Add(((MessageBoxEx)f).label1.Text);
                     FieldInfo ok = typeof(MessageBoxEx).GetField("bOk", BindingFlags.NonPublic | BindingFlags.Instance);
