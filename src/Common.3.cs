@@ -512,9 +512,7 @@ namespace PriceChecker
                                     catch (OperationFailureException e3)
                                     {
                                         okno.CursorHide();
-                                        // The message shown here comes from the port-creation
-                                        // error, not from the pairing error.
-                                        MessageBox.Show(m.Message);
+                                        MessageBox.Show(e3.Message);
                                     }
                                 }
                                 else
@@ -527,7 +525,7 @@ namespace PriceChecker
                                     catch (OperationFailureException e3)
                                     {
                                         okno.CursorHide();
-                                        MessageBox.Show(m.Message);
+                                        MessageBox.Show(e3.Message);
                                     }
                                 }
                                 if (paired)

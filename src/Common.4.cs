@@ -74,7 +74,7 @@ namespace PriceChecker
 									catch (Symbol.WPAN.Bluetooth.OperationFailureException fex)
 									{
                                         okno.CursorHide();
-										System.Windows.Forms.MessageBox.Show(ex.Message);
+										System.Windows.Forms.MessageBox.Show(fex.Message);
 										goto _connected;
 									}
 								}
@@ -88,7 +88,7 @@ namespace PriceChecker
 									catch (Symbol.WPAN.Bluetooth.OperationFailureException fex)
 									{
                                         okno.CursorHide();
-										System.Windows.Forms.MessageBox.Show(ex.Message);
+										System.Windows.Forms.MessageBox.Show(fex.Message);
 									}
 								}
 							_connected:
@@ -402,7 +402,7 @@ namespace PriceChecker
 									catch (Symbol.WPAN.Bluetooth.OperationFailureException fex)
 									{
 										okno.CursorHide();
-										System.Windows.Forms.MessageBox.Show(ex.Message);
+										System.Windows.Forms.MessageBox.Show(fex.Message);
 										goto _connected;
 									}
 								}
@@ -416,7 +416,7 @@ namespace PriceChecker
 									catch (Symbol.WPAN.Bluetooth.OperationFailureException fex)
 									{
 										okno.CursorHide();
-										System.Windows.Forms.MessageBox.Show(ex.Message);
+										System.Windows.Forms.MessageBox.Show(fex.Message);
 									}
 								}
 							_connected:

@@ -344,7 +344,7 @@ namespace PriceChecker
                                     catch (Symbol.WPAN.Bluetooth.OperationFailureException bta)
                                     {
                                         okno.CursorHide();
-                                        MessageBox.Show(ex.Message);
+                                        MessageBox.Show(bta.Message);
                                     }
                                 }
                                 else
@@ -357,7 +357,7 @@ namespace PriceChecker
                                     catch (Symbol.WPAN.Bluetooth.OperationFailureException b3ta)
                                     {
                                         okno.CursorHide();
-                                        MessageBox.Show(ex.Message);
+                                        MessageBox.Show(b3ta.Message);
                                     }
                                 }
                                 if (BTNieWykryto)
@@ -608,7 +608,7 @@ namespace PriceChecker
                                     catch (Symbol.WPAN.Bluetooth.OperationFailureException bta)
                                     {
                                         okno.CursorHide();
-                                        MessageBox.Show(ex.Message);
+                                        MessageBox.Show(bta.Message);
                                     }
                                 }
                                 else
@@ -621,7 +621,7 @@ namespace PriceChecker
                                     catch (Symbol.WPAN.Bluetooth.OperationFailureException b3ta)
                                     {
                                         okno.CursorHide();
-                                        MessageBox.Show(ex.Message);
+                                        MessageBox.Show(b3ta.Message);
                                     }
                                 }
                                 if (BTNieWykryto)
@@ -947,7 +947,7 @@ namespace PriceChecker
                                     catch (Symbol.WPAN.Bluetooth.OperationFailureException bta)
                                     {
                                         okno.CursorHide();
-                                        MessageBox.Show(ex.Message);
+                                        MessageBox.Show(bta.Message);
                                     }
                                 }
                                 else
@@ -960,7 +960,7 @@ namespace PriceChecker
                                     catch (Symbol.WPAN.Bluetooth.OperationFailureException b3ta)
                                     {
                                         okno.CursorHide();
-                                        MessageBox.Show(ex.Message);
+                                        MessageBox.Show(b3ta.Message);
                                     }
                                 }
                                 if (BTNieWykryto)

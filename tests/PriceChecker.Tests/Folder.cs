@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,12 +16,20 @@ namespace PriceChecker.Tests
     {
         public readonly string Path;
 
+        /// <summary>The settings as a new installation has them, put back for every test.</summary>
+        private static readonly Dictionary<FieldInfo, object> Defaults = typeof(Parametry).GetFields(BindingFlags.Public | BindingFlags.Static).ToDictionary(f => f, f => f.GetValue(null));
+
         public Folder()
         {
             Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pc-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path);
             foreach (string sql in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.sql").Concat(Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.txt")))
                 File.Copy(sql, System.IO.Path.Combine(Path, System.IO.Path.GetFileName(sql)));
+            Directory.CreateDirectory(System.IO.Path.Combine(Path, "szablony"));
+            foreach (string szablon in Directory.GetFiles(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "szablony")))
+                File.Copy(szablon, System.IO.Path.Combine(Path, "szablony", System.IO.Path.GetFileName(szablon)));
+            foreach (var d in Defaults)
+                d.Key.SetValue(null, d.Value);
         }
 
         /// <summary>
