@@ -148,7 +148,7 @@ namespace PriceChecker.Okna
             }
 
             // czyszczenie pamieci
-            ZipFile zip = ZipFile.Read(Program.ApplicationPath + "\\cleaner.zip");
+            ZipFile zip = System.IO.File.Exists(Program.ApplicationPath + "\\cleaner.zip") ? ZipFile.Read(Program.ApplicationPath + "\\cleaner.zip") : null;
 
             // nowy kolektor
             if (Program.MC3000)
