@@ -36,6 +36,31 @@ namespace PriceChecker.Tests
         }
 
         [Fact]
+        public void SendsTheWholeDatabaseAndThePetrostationFile()
+        {
+            using (Folder f = new Folder().Start())
+            using (ListaInwentur okno = new ListaInwentur(1))
+            {
+                global::Host.Host pc = f.Pc();
+                Parametry.TrybTransmisji = enumTrybTransmisji.ActiveSync;
+                Parametry.StacjaPaliw = true;
+                Program.DokumentInw = new Common().UtworzDokumentInw(DateTime.Today, DateTime.Today, enumTypZamowienia.StandardoweZamowienie, "Inw", 0, false);
+                Program.DokumentInw.DodajPozycje(new ClassItem { EAN = "5901234123457", Nazwa = "MLEKO" }, 4m, 1, "", false);
+                PriceCheckTests.Call(okno, "DokPodgladL_Load", null, EventArgs.Empty);
+                // The whole database; asked whether to delete the sent counts, the user says no.
+                TransferTests.Transfer(pc, () => PriceCheckTests.Call(okno, "buttonSendDocuments_Click", null, EventArgs.Empty), false);
+                using (var c = new System.Data.SQLite.SQLiteConnection("Data Source=" + Path.Combine(f.Path, "pc", "z_kolektora", "0001.dat")))
+                {
+                    c.Open();
+                    Assert.Equal(4L, Convert.ToInt64(new System.Data.SQLite.SQLiteCommand("SELECT SUM(ilosc) FROM pozycjeinw", c).ExecuteScalar()));
+                }
+                TransferTests.Transfer(pc, () => PriceCheckTests.Call(okno, "WyslijPetrostation", null, EventArgs.Empty));
+                Assert.Equal("5901234123457;4", File.ReadAllText(Path.Combine(f.Path, "pc", "z_kolektora", "0002.dat")).Trim());
+                pc.Stop();
+            }
+        }
+
+        [Fact]
         public void StationDownloadsItsProductsFromThePcAndCountsWithTheirPrices()
         {
             using (Folder f = new Folder().Start())

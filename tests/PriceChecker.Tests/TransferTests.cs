@@ -26,10 +26,10 @@ namespace PriceChecker.Tests
             }
         }
 
-        private static void Transfer(global::Host.Host pc, Action handler)
+        internal static void Transfer(global::Host.Host pc, Action handler, bool yes = true)
         {
             Task<string> serve = Task.Run(() => pc.Serve());
-            Dialogs.Run(handler);
+            Dialogs.Run(handler, yes);
             serve.Wait(10000);
         }
 
