@@ -750,19 +750,9 @@ namespace PriceChecker.Okna
         {
             if (!checkBoxUseBTPrinter.Checked)
                 return;
-
             // ~WC makes the printer print its configuration label.
-            string strlabel = @"~WC" + "\r\n";
-            string port = bt_comboBox1.Text;
-            string printer = labelBTPrinterName.Text;
-            int baudrate = 19200;
-            try
-            {
-                baudrate = Int32.Parse(bt_comboBox2.Text);
-            }
-            catch { }
-
-            new Common().PrintAnyCommand(strlabel, printer, port, baudrate);
+            int baudrate;
+            new Common().PrintAnyCommand("~WC\r\n", labelBTPrinterName.Text, bt_comboBox1.Text, Int32.TryParse(bt_comboBox2.Text, out baudrate) ? baudrate : 19200);
         }
 
         private void linkLabelBTSendFonts_Click(object sender, EventArgs e)

@@ -13,26 +13,40 @@ namespace PriceChecker.Okna
 
         public WybierzTryb()
         {
-            this.SuspendLayout();
+            WybierzTryb.Zbuduj(this, "Wybierz tryb transmisji",
+                new WyborPrzycisku("ActiveSync, WMDC", delegate { tryb = enumTrybTransmisji.ActiveSync; }),
+                new WyborPrzycisku("PENDRIVE", delegate { tryb = enumTrybTransmisji.Pendrive; }),
+                new WyborPrzycisku("PENDRIVE (2)", delegate { tryb = enumTrybTransmisji.Pendrive2; }));
+        }
+
+        /// <summary>
+        /// Lays out a choice window: its title, one button per choice and Anuluj; a button runs
+        /// its choice and closes the window.
+        /// </summary>
+        internal static void Zbuduj(Form forma, string tytul, params WyborPrzycisku[] wybory)
+        {
+            forma.SuspendLayout();
             Label label1 = new Label();
             label1.Location = new Point(10, 10);
             label1.Size = new Size(220, 30);
-            label1.Text = "Wybierz tryb transmisji";
+            label1.Text = tytul;
             label1.TextAlign = ContentAlignment.TopCenter;
-            this.Controls.Add(label1);
-            DodajPrzycisk("ActiveSync, WMDC", enumTrybTransmisji.ActiveSync, 50);
-            DodajPrzycisk("PENDRIVE", enumTrybTransmisji.Pendrive, 110);
-            DodajPrzycisk("PENDRIVE (2)", enumTrybTransmisji.Pendrive2, 170);
-            DodajPrzycisk("Anuluj", enumTrybTransmisji.Pytaj, 250);
-            this.BackColor = Color.White;
-            this.ClientSize = new Size(240, 320);
-            this.Name = "WybierzTryb";
-            this.ResumeLayout(false);
-            okno.Full(this);
-            okno.CheckMC3000(this);
+            forma.Controls.Add(label1);
+            int y = 50;
+            foreach (WyborPrzycisku wybor in wybory)
+            {
+                Przycisk(forma, wybor.Napis, y, wybor.Akcja);
+                y += 60;
+            }
+            Przycisk(forma, "Anuluj", 250, delegate { });
+            forma.BackColor = Color.White;
+            forma.ClientSize = new Size(240, 320);
+            forma.ResumeLayout(false);
+            okno.Full(forma);
+            okno.CheckMC3000(forma);
         }
 
-        private void DodajPrzycisk(string napis, enumTrybTransmisji wybor, int y)
+        private static void Przycisk(Form forma, string napis, int y, Action akcja)
         {
             Button przycisk = new Button();
             przycisk.BackColor = Color.White;
@@ -41,11 +55,22 @@ namespace PriceChecker.Okna
             przycisk.Text = napis;
             przycisk.Click += delegate
             {
-                tryb = wybor;
-                this.DialogResult = wybor == enumTrybTransmisji.Pytaj ? DialogResult.Cancel : DialogResult.OK;
-                this.Close();
+                akcja();
+                forma.Close();
             };
-            this.Controls.Add(przycisk);
+            forma.Controls.Add(przycisk);
+        }
+    }
+
+    internal class WyborPrzycisku
+    {
+        public readonly string Napis;
+        public readonly Action Akcja;
+
+        public WyborPrzycisku(string napis, Action akcja)
+        {
+            Napis = napis;
+            Akcja = akcja;
         }
     }
 }
