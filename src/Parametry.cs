@@ -112,11 +112,6 @@ namespace PriceChecker
             get { return Path.Combine(Program.ApplicationPath, "parametry.txt"); }
         }
 
-        private static FieldInfo[] Pola
-        {
-            get { return typeof(Parametry).GetFields(BindingFlags.Public | BindingFlags.Static); }
-        }
-
         public static void LoadParameters()
         {
             if (!File.Exists(Plik)) return;
@@ -141,7 +136,7 @@ namespace PriceChecker
             DataTable tabela = new DataTable("Parametry");
             tabela.Columns.Add("nazwa", typeof(string));
             tabela.Columns.Add("wartosc", typeof(string));
-            foreach (FieldInfo pole in Pola)
+            foreach (FieldInfo pole in typeof(Parametry).GetFields(BindingFlags.Public | BindingFlags.Static))
             {
                 object wartosc = pole.GetValue(null);
                 tabela.Rows.Add(pole.Name, wartosc is DateTime ? ((DateTime)wartosc).ToString("o") : Convert.ToString(wartosc, CultureInfo.InvariantCulture));

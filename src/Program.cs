@@ -89,14 +89,6 @@ namespace PriceChecker
             ListaPowodStrat = WczytajListe("powodystrat.txt");
             ListaPrzyczynPrzeceny = WczytajListe("przyczynyprzecen.txt");
             ListaDostawcowBaza = WczytajListe("dostawcybaza.txt");
-            if (!File.Exists(Path.Combine(ApplicationPath, "users.txt")))
-            {
-                DataTable users = new DataTable("users");
-                users.Columns.Add("nazwa", typeof(string));
-                users.Columns.Add("typ", typeof(int));
-                users.Columns.Add("hash", typeof(string));
-                users.WriteXml(Path.Combine(ApplicationPath, "users.txt"), XmlWriteMode.WriteSchema);
-            }
 
             try { JestInwentaryzacja = new Common().SprawdzCzyJestInwentaryzacja(); } catch { }
             try { JestPlanogramSklepu = new Common().SprawdzCzyJestPlanogramSklepu(); } catch { }

@@ -8,13 +8,12 @@ namespace PriceChecker.Tests
     public class StartTests
     {
         [Fact]
-        public void StartOnNewFolderCreatesTheDocumentsDatabaseAndUsers()
+        public void StartOnNewFolderCreatesTheDocumentsDatabase()
         {
             using (Folder f = new Folder().Start())
             {
                 var cmd = new SQLiteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type='table' AND name<>'sqlite_sequence'", Program.SqlConnZamowienia);
                 Assert.Equal(13L, Convert.ToInt64(cmd.ExecuteScalar()));
-                Assert.True(File.Exists(Path.Combine(f.Path, "users.txt")));
                 Assert.Equal("nazwa", Program.ListaPowodStrat.Columns[0].ColumnName);
                 Assert.Equal(System.Data.ConnectionState.Open, Program.SqlConnTowarySp.State);
             }
