@@ -55,6 +55,37 @@ namespace PriceChecker.Tests
         }
 
         [Fact]
+        public void PreviewListsTheLinesAndChangesOrDeletesThem()
+        {
+            using (Start())
+            using (PriceCheckWindow cennik = new PriceCheckWindow())
+            {
+                Program.Dokument = new Common().UtworzDokumnt(DateTime.Today, DateTime.Today, enumTypZamowienia.StandardoweZamowienie, "", 0);
+                ClassItem item = ClassSearch.Search("5901234123457");
+                Program.Dokument.DodajPozycje(item, 2, 12, item.ITM8, true, 2.10m, 3.49m, 1);
+                cennik.DodajEtykiete(item, "Zwykła", 1);
+                using (PriviLor.Okna.DokPodgladL3 podglad = new PriviLor.Okna.DokPodgladL3())
+                {
+                    podglad.Show();
+                    System.Windows.Forms.ListView lista = PriceCheckTests.Field<System.Windows.Forms.ListView>(podglad, "lista");
+                    Assert.Equal("24", lista.Items[0].SubItems[2].Text);
+                    lista.Items[0].Selected = true;
+                    // An order line is changed in packages: 3 of 12.
+                    Dialogs.Run(() => PriceCheckTests.Call(podglad, "buttonZmien_Click", null, EventArgs.Empty), true, "3");
+                    Assert.Equal(36m, Program.Dokument.SumaIlosci);
+                }
+                using (PriviLor.Okna.DokPodgladL3 etykiety = new PriviLor.Okna.DokPodgladL3() { Etykiety = true })
+                {
+                    etykiety.Show();
+                    System.Windows.Forms.ListView lista = PriceCheckTests.Field<System.Windows.Forms.ListView>(etykiety, "lista");
+                    lista.Items[0].Selected = true;
+                    Dialogs.Run(() => PriceCheckTests.Call(etykiety, "buttonUsun_Click", null, EventArgs.Empty));
+                    Assert.Equal(0, new Common().IleEtykiet);
+                }
+            }
+        }
+
+        [Fact]
         public void SendsAnOrderToThePcAndMarksItSent()
         {
             using (Folder f = Start())
