@@ -19,10 +19,23 @@ namespace PriceChecker.Tests
         {
             using (Start())
             {
-                ClassDokument dok = new Common().UtworzDokumnt(new DateTime(2026, 12, 1), new DateTime(2026, 12, 5), enumTypZamowienia.PromocyjneZamowienie, "Tygodniowe", 0);
+                ClassDokument dok;
+                using (NowyDokument nowy = new NowyDokument())
+                {
+                    PriceCheckTests.Call(nowy, "NowyDokument_Load", null, EventArgs.Empty);
+                    PriceCheckTests.Field<System.Windows.Forms.TextBox>(nowy, "textBoxOpis").Text = "Tygodniowe";
+                    PriceCheckTests.Field<System.Windows.Forms.RadioButton>(nowy, "radioButtonPromocyjne").Checked = true;
+                    PriceCheckTests.Call(nowy, "buttonOK_Click", null, EventArgs.Empty);
+                    dok = nowy.dok;
+                }
                 Assert.True(dok.IdDok > 0);
-                dok.SetDataRealizacji(new DateTime(2026, 12, 2), new DateTime(2026, 12, 9));
-                dok.SetOpis("Zmienione");
+                using (NowyDokument edycja = new NowyDokument { dok = dok, TrybEdycji = true })
+                {
+                    PriceCheckTests.Call(edycja, "NowyDokument_Load", null, EventArgs.Empty);
+                    PriceCheckTests.Field<System.Windows.Forms.TextBox>(edycja, "textBoxOpis").Text = "Zmienione";
+                    PriceCheckTests.Field<System.Windows.Forms.DateTimePicker>(edycja, "dateTimePicker2").Value = new DateTime(2026, 12, 9);
+                    PriceCheckTests.Call(edycja, "buttonOK_Click", null, EventArgs.Empty);
+                }
                 ClassDokument wczytany = new ClassDokument();
                 Assert.True(wczytany.Wczytaj(dok.IdDok));
                 Assert.Equal(enumTypZamowienia.PromocyjneZamowienie, wczytany.TypEnum);

@@ -15,7 +15,12 @@ namespace PriceChecker.Tests
         {
             using (Folder f = new Folder().Database("towary.db", "towary.sql", PriceCheckTests.Items).Start())
             {
-                Program.DokumentInw = new Common().UtworzDokumentInw(DateTime.Today, DateTime.Today, enumTypZamowienia.StandardoweZamowienie, "Inw", 0, false);
+                using (NowyDokumentInw nowy = new NowyDokumentInw(false))
+                {
+                    PriceCheckTests.Call(nowy, "buttonOK_Click", null, EventArgs.Empty);
+                    Program.DokumentInw = nowy.dok;
+                }
+                Assert.False(Program.DokumentInw.TrybStacji);
                 ClassItem item = ClassSearch.Search("5901234123457");
                 Assert.True(Program.DokumentInw.DodajPozycje(item, 7m, 12, item.ITM8, false));
                 Assert.True(Program.DokumentInw.DodajPozycje(item, 3m, 12, item.ITM8, false));

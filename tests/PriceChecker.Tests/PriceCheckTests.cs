@@ -28,7 +28,10 @@ INSERT INTO promocjewsystemie VALUES('5901234123457','61234567',3.99,3.49,'2026-
 
         internal static void Call(object o, string name, params object[] args)
         {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+            Type t = o.GetType();
+            while (t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+                t = t.BaseType;
+            t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
         }
 
         private static DataTable Rows(string sql)
