@@ -25,8 +25,6 @@ namespace PriceChecker.Okna
             this.radioButton2 = new RadioButton();
             Label labelNazwa = new Label();
             Label labelPIN = new Label();
-            Button buttonOK = new Button();
-            Button buttonAnuluj = new Button();
             labelNazwa.Location = new Point(5, 10);
             labelNazwa.Size = new Size(230, 18);
             labelNazwa.Text = "Nazwa użytkownika";
@@ -44,19 +42,10 @@ namespace PriceChecker.Okna
             this.radioButton2.Location = new Point(5, 140);
             this.radioButton2.Size = new Size(230, 20);
             this.radioButton2.Text = "Administrator";
-            buttonAnuluj.BackColor = Color.White;
-            buttonAnuluj.Location = new Point(5, 260);
-            buttonAnuluj.Size = new Size(100, 40);
-            buttonAnuluj.Text = "Anuluj";
-            buttonAnuluj.Click += delegate { this.DialogResult = DialogResult.Cancel; this.Close(); };
-            buttonOK.BackColor = Color.White;
-            buttonOK.Location = new Point(135, 260);
-            buttonOK.Size = new Size(100, 40);
-            buttonOK.Text = "OK";
-            buttonOK.Click += new EventHandler(this.buttonOK_Click);
             this.BackColor = Color.FromArgb(192, 224, 255);
             this.ClientSize = new Size(240, 320);
-            this.Controls.AddRange(new Control[] { labelNazwa, this.textBox_nazwa, labelPIN, this.textBox_PIN, this.radioButton1, this.radioButton2, buttonAnuluj, buttonOK });
+            this.Controls.AddRange(new Control[] { labelNazwa, this.textBox_nazwa, labelPIN, this.textBox_PIN, this.radioButton1, this.radioButton2 });
+            Przycisk.AnulujOk(this, this.buttonOK_Click);
             this.Name = "AddUser";
             this.Load += delegate
             {

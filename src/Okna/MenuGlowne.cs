@@ -34,17 +34,11 @@ namespace PriceChecker.Okna
 
         private void DodajPrzycisk(string napis, Func<Form> okno)
         {
-            Button przycisk = new Button();
-            przycisk.BackColor = Color.White;
-            przycisk.Location = new Point(10, nastepnyY);
-            przycisk.Size = new Size(220, 30);
-            przycisk.Text = napis;
-            przycisk.Click += delegate
+            Przycisk.Dodaj(this, napis, new Rectangle(10, nastepnyY, 220, 30), delegate
             {
                 using (Form f = okno())
                     f.ShowDialog();
-            };
-            this.Controls.Add(przycisk);
+            });
             nastepnyY += 34;
         }
     }

@@ -25,8 +25,6 @@ namespace PriceChecker.Okna
         protected TextBox textBoxOpis;
         protected RadioButton radioButtonStandardowe;
         protected RadioButton radioButtonPromocyjne;
-        private Button buttonOK;
-        private Button buttonAnuluj;
 
         private void InitializeComponent()
         {
@@ -39,8 +37,6 @@ namespace PriceChecker.Okna
             this.textBoxOpis = new TextBox();
             this.radioButtonStandardowe = new RadioButton();
             this.radioButtonPromocyjne = new RadioButton();
-            this.buttonOK = new Button();
-            this.buttonAnuluj = new Button();
             this.SuspendLayout();
             this.label4.Font = new Font("Tahoma", 10F, FontStyle.Bold);
             this.label4.Location = new Point(5, 5);
@@ -72,19 +68,10 @@ namespace PriceChecker.Okna
             this.radioButtonPromocyjne.Location = new Point(5, 194);
             this.radioButtonPromocyjne.Size = new Size(230, 20);
             this.radioButtonPromocyjne.Text = "Zamówienie promocyjne";
-            this.buttonAnuluj.BackColor = Color.White;
-            this.buttonAnuluj.Location = new Point(5, 260);
-            this.buttonAnuluj.Size = new Size(100, 40);
-            this.buttonAnuluj.Text = "Anuluj";
-            this.buttonAnuluj.Click += new EventHandler(this.buttonAnuluj_Click);
-            this.buttonOK.BackColor = Color.White;
-            this.buttonOK.Location = new Point(135, 260);
-            this.buttonOK.Size = new Size(100, 40);
-            this.buttonOK.Text = "OK";
-            this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
             this.BackColor = Color.FromArgb(192, 224, 255);
             this.ClientSize = new Size(240, 320);
-            this.Controls.AddRange(new Control[] { this.label4, this.label1, this.dateTimePicker1, this.label2, this.dateTimePicker2, this.label3, this.textBoxOpis, this.radioButtonStandardowe, this.radioButtonPromocyjne, this.buttonAnuluj, this.buttonOK });
+            this.Controls.AddRange(new Control[] { this.label4, this.label1, this.dateTimePicker1, this.label2, this.dateTimePicker2, this.label3, this.textBoxOpis, this.radioButtonStandardowe, this.radioButtonPromocyjne });
+            Przycisk.AnulujOk(this, this.buttonOK_Click);
             this.Name = "NowyDokument";
             this.Load += new EventHandler(this.NowyDokument_Load);
             this.ResumeLayout(false);
@@ -138,12 +125,6 @@ namespace PriceChecker.Okna
             }
             else
                 dok = new Common().UtworzDokumnt(poczatek, koniec, this.radioButtonPromocyjne.Checked ? enumTypZamowienia.PromocyjneZamowienie : enumTypZamowienia.StandardoweZamowienie, this.textBoxOpis.Text, 0);
-        }
-
-        private void buttonAnuluj_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
         }
     }
 }

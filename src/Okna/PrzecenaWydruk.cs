@@ -65,27 +65,16 @@ namespace PriceChecker.Okna
             this.checkBoxBezCeny.Size = new Size(230, 20);
             this.checkBoxBezCeny.Text = "Bez ceny";
             this.Controls.AddRange(new Control[] { labelInfo, labelCena, this.textBoxCena, labelIle, this.numericUpDownIle, this.dateTimePickerWaznosc, this.checkBoxBezPrzeceny, this.checkBoxBezCeny });
-            DodajPrzycisk("Etykieta", 5, 205, delegate { Drukuj(false); });
-            DodajPrzycisk("Naklejka", 125, 205, delegate { Drukuj(true); });
-            DodajPrzycisk("Do listy", 5, 260, delegate { DoListy(); });
-            DodajPrzycisk("Anuluj", 125, 260, delegate { this.Close(); });
+            Przycisk.Dodaj(this, "Etykieta", new Rectangle(5, 205, 110, 45), delegate { Drukuj(false); });
+            Przycisk.Dodaj(this, "Naklejka", new Rectangle(125, 205, 110, 45), delegate { Drukuj(true); });
+            Przycisk.Dodaj(this, "Do listy", new Rectangle(5, 260, 110, 45), delegate { DoListy(); });
+            Przycisk.Dodaj(this, "Anuluj", new Rectangle(125, 260, 110, 45), delegate { this.Close(); });
             this.BackColor = Color.FromArgb(255, 255, 192);
             this.ClientSize = new Size(240, 320);
             this.Name = "PrzecenaWydruk";
             this.ResumeLayout(false);
             okno.Full(this);
             okno.CheckMC3000(this);
-        }
-
-        private void DodajPrzycisk(string napis, int x, int y, EventHandler akcja)
-        {
-            Button przycisk = new Button();
-            przycisk.BackColor = Color.White;
-            przycisk.Location = new Point(x, y);
-            przycisk.Size = new Size(110, 45);
-            przycisk.Text = napis;
-            przycisk.Click += akcja;
-            this.Controls.Add(przycisk);
         }
 
         private bool NowaCena(out decimal cena)

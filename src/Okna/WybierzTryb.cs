@@ -35,30 +35,16 @@ namespace PriceChecker.Okna
             int y = 50;
             foreach (WyborPrzycisku wybor in wybory)
             {
-                Przycisk(forma, wybor.Napis, y, wybor.Akcja);
+                Action akcja = wybor.Akcja;
+                Przycisk.Dodaj(forma, wybor.Napis, new Rectangle(20, y, 200, 50), delegate { akcja(); forma.Close(); });
                 y += 60;
             }
-            Przycisk(forma, "Anuluj", 250, delegate { });
+            Przycisk.Dodaj(forma, "Anuluj", new Rectangle(20, 250, 200, 50), delegate { forma.Close(); });
             forma.BackColor = Color.White;
             forma.ClientSize = new Size(240, 320);
             forma.ResumeLayout(false);
             okno.Full(forma);
             okno.CheckMC3000(forma);
-        }
-
-        private static void Przycisk(Form forma, string napis, int y, Action akcja)
-        {
-            Button przycisk = new Button();
-            przycisk.BackColor = Color.White;
-            przycisk.Location = new Point(20, y);
-            przycisk.Size = new Size(200, 50);
-            przycisk.Text = napis;
-            przycisk.Click += delegate
-            {
-                akcja();
-                forma.Close();
-            };
-            forma.Controls.Add(przycisk);
         }
     }
 

@@ -37,9 +37,9 @@ namespace PriviLor.Okna
 			this.lista.Columns.Add("Nazwa", 120, HorizontalAlignment.Left);
 			this.lista.Columns.Add("EAN", 70, HorizontalAlignment.Left);
 			this.lista.Columns.Add("Ilość", 45, HorizontalAlignment.Right);
-			this.buttonZmien = Przycisk("Zmień ilość", 0, new EventHandler(this.buttonZmien_Click));
-			this.buttonUsun = Przycisk("Usuń", 80, new EventHandler(this.buttonUsun_Click));
-			Przycisk("Powrót", 160, delegate { this.Close(); });
+			this.buttonZmien = PriceChecker.Okna.Przycisk.Dodaj(this, "Zmień ilość", new Rectangle(0, 270, 78, 45), this.buttonZmien_Click);
+			this.buttonUsun = PriceChecker.Okna.Przycisk.Dodaj(this, "Usuń", new Rectangle(80, 270, 78, 45), this.buttonUsun_Click);
+			PriceChecker.Okna.Przycisk.Dodaj(this, "Powrót", new Rectangle(160, 270, 78, 45), delegate { this.Close(); });
 			this.Controls.Add(this.lista);
 			this.BackColor = Color.White;
 			this.ClientSize = new Size(240, 320);
@@ -53,18 +53,6 @@ namespace PriviLor.Okna
 		public DokPodgladL3(ClassDokumentDetaliczny dokument) : this()
 		{
 			dokumentDetaliczny = dokument;
-		}
-
-		private Button Przycisk(string napis, int x, EventHandler akcja)
-		{
-			Button przycisk = new Button();
-			przycisk.BackColor = Color.White;
-			przycisk.Location = new Point(x, 270);
-			przycisk.Size = new Size(78, 45);
-			przycisk.Text = napis;
-			przycisk.Click += akcja;
-			this.Controls.Add(przycisk);
-			return przycisk;
 		}
 
 		private string Tabela
