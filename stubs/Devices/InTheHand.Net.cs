@@ -18,9 +18,7 @@ namespace InTheHand.Net
 
     public class BluetoothEndPoint
     {
-        public BluetoothEndPoint(BluetoothAddress address, Guid service) { Address = address; Service = service; }
-        public BluetoothAddress Address { get; private set; }
-        public Guid Service { get; private set; }
+        public BluetoothEndPoint(BluetoothAddress address, Guid service) { }
     }
 }
 

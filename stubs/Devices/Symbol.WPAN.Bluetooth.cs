@@ -14,9 +14,6 @@ namespace Symbol.WPAN.Bluetooth
     {
         public enum MajorClass { MISCELLANEOUS = 0, IMAGING = 1536 }
         public enum ImageMinorClass { UNCLASSIFIED = 0, PRINTER = 12160 }
-
-        public MajorClass Major { get; set; }
-        public ImageMinorClass Minor { get; set; }
     }
 
     public class ClassOfDevice
