@@ -11,19 +11,10 @@ namespace PriceChecker.Tests
 {
     public class TransferTests
     {
-        private static string Waiting(Folder f, string name)
-        {
-            return Path.Combine(f.Path, "pc", "do_kolektora", name);
-        }
-
         /// <summary>A database the PC sends, built in its outbox from a shipped schema.</summary>
         private static void PcDatabase(Folder f, string name, string schema, string rows)
         {
-            using (var c = new SQLiteConnection("Data Source=" + Waiting(f, name)))
-            {
-                c.Open();
-                new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schema)) + rows, c).ExecuteNonQuery();
-            }
+            f.Database(Path.Combine("pc", "do_kolektora", name), schema, rows);
         }
 
         internal static void Transfer(global::Host.Host pc, Action handler, bool yes = true)
