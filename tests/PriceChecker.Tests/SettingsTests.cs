@@ -82,6 +82,20 @@ namespace PriceChecker.Tests
         }
 
         [Fact]
+        public void ToolsShowThisMachinesMemoryAndTheResetReturns()
+        {
+            using (Folder f = new Folder().Start())
+            using (Tools okno = new Tools())
+            {
+                PriceCheckTests.Call(okno, "Tools_Load", null, EventArgs.Empty);
+                string total = File.ReadAllLines("/proc/meminfo")[0].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1];
+                ulong kB = Math.Min(ulong.Parse(total) * 1024, uint.MaxValue) / 1024;
+                Assert.StartsWith("T: " + kB + " kB\nA: ", PriceCheckTests.Field<Label>(okno, "label4").Text);
+                Dialogs.Run(() => PriceCheckTests.Call(okno, "buttonSoftReset_Click", null, EventArgs.Empty));
+            }
+        }
+
+        [Fact]
         public void AWrongLicenceCodeKeepsDemoMode()
         {
             using (Folder f = new Folder().Start())
