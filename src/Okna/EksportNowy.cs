@@ -2591,9 +2591,40 @@ namespace PriceChecker.Okna
             this.panelNaklejki.BringToFront();
         }
 
+        /// <summary>
+        /// Lists the queued stickers, one row each, as the loss list shows losses; a sticker
+        /// removed there leaves the file, and the count here follows.
+        /// </summary>
         private void buttonNaklejkiPodglad_Click(object sender, EventArgs e)
         {
-
+            using (Form podglad = new Form())
+            {
+                podglad.ClientSize = new System.Drawing.Size(240, 320);
+                okno.Full(podglad);
+                Panel lista = new Panel();
+                lista.Bounds = new System.Drawing.Rectangle(0, 0, 240, 260);
+                lista.AutoScroll = true;
+                podglad.Controls.Add(lista);
+                Przycisk.Dodaj(podglad, "Powrót", new System.Drawing.Rectangle(70, 270, 100, 40), delegate { podglad.Close(); });
+                ItemDeletedHandler pokaz = null;
+                pokaz = delegate
+                {
+                    lista.Controls.Clear();
+                    int licznik = 0;
+                    foreach (DataRow r in new Common().NaklejkiOtworz().Rows)
+                    {
+                        NaklejkaControl c = new NaklejkaControl();
+                        c.ShowItem(r);
+                        c.Location = new System.Drawing.Point(0, licznik);
+                        licznik = licznik + c.Height + 2;
+                        c.ItemDeleted += pokaz;
+                        lista.Controls.Add(c);
+                    }
+                    this.labelIleNaklejki.Text = "Naklejki:" + lista.Controls.Count.ToString();
+                };
+                pokaz();
+                podglad.ShowDialog();
+            }
         }
 
 

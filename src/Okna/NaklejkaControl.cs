@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -38,6 +39,7 @@ namespace PriceChecker.Okna
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(220, 50);
             this.label1.Text = "label1\r\n2\r\n3\r\n4\r\n";
+            this.label1.Click += new System.EventHandler(this.label1_Click);
             // 
             // checkBox1
             // 
@@ -67,9 +69,24 @@ namespace PriceChecker.Okna
             okno.CheckMC3000(this);
         }
 
-        public int Id;
+        public string Id;
         public void ShowItem(DataRow r)
         {
+            Id = r["id"].ToString();
+            label1.Text = r["nazwa"] + "\r\n" + r["barcode"] + "  " + r["typ_naklejki"]
+                + "\r\n" + Convert.ToDecimal(r["stara_cena"]).ToString("0.00") + " -> " + Convert.ToDecimal(r["nowa_cena"]).ToString("0.00") + "   x" + r["ile"];
+        }
+
+        /// <summary>
+        /// A tap on the sticker asks, then takes it off the list and tells the owner.
+        /// </summary>
+        private void label1_Click(object sender, EventArgs e)
+        {
+            if (new MessageBoxEx().Show("Czy usunąć naklejkę z listy?", "Ostrzeżenie", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) != DialogResult.Yes)
+                return;
+            new Common().NaklejkiUsunNaklejke(Id);
+            if (ItemDeleted != null)
+                ItemDeleted();
         }
     }
 }

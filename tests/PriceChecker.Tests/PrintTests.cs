@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PriceChecker.Okna;
 using Xunit;
 
 namespace PriceChecker.Tests
@@ -106,6 +110,40 @@ namespace PriceChecker.Tests
                 Assert.DoesNotContain("taniej", bez);
                 Assert.DoesNotContain("^GB", bez);
                 Assert.Contains("3.49zł", bez.Replace(",", "."));
+            }
+        }
+    
+
+        [Fact]
+        public void QueuedStickersShowInTheExportPreviewAndATapRemovesOne()
+        {
+            using (Folder f = new Folder().Database("towary.db", "towary.sql", PriceCheckTests.Items).Start())
+            using (EksportNowy okno = new EksportNowy())
+            {
+                ClassItem item = Mleko();
+                new Common().NaklejkiDodaj(3.49m, 2.49m, item, 2, "Koniec serii", DateTime.Today, "PRZECENA", item.EAN, false, false);
+                new Common().NaklejkiDodaj(4.99m, 3.99m, ClassSearch.Search("5900000000017"), 1, "", DateTime.Today, "PROMOCJA", "5900000000017", false, false);
+                PriceCheckTests.Call(okno, "buttonNaklejki_Click", null, EventArgs.Empty);
+                List<string> widok = new List<string>();
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    Form podglad = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Controls.Count > 0 && o.Controls[0].Controls.OfType<NaklejkaControl>().Any());
+                    if (podglad == null) return;
+                    timer.Stop();
+                    List<NaklejkaControl> naklejki = podglad.Controls[0].Controls.OfType<NaklejkaControl>().ToList();
+                    widok.AddRange(naklejki.Select(n => n.label1.Text.Replace(",", ".")));
+                    PriceCheckTests.Call(naklejki[0], "label1_Click", null, EventArgs.Empty);
+                    widok.Add(podglad.Controls[0].Controls.Count.ToString());
+                    podglad.Close();
+                };
+                timer.Start();
+                Dialogs.Run(() => PriceCheckTests.Call(okno, "buttonNaklejkiPodglad_Click", null, EventArgs.Empty));
+                Assert.Equal("MLEKO 1L\r\n5901234123457  PRZECENA\r\n3.49 -> 2.49   x2", widok[0]);
+                Assert.StartsWith("CHLEB\r\n5900000000017  PROMOCJA\r\n4.99 -> 3.99", widok[1]);
+                Assert.Equal("1", widok[2]);
+                Assert.Equal("CHLEB", new Common().NaklejkiOtworz().Rows[0]["nazwa"]);
+                Assert.Equal("Naklejki:1", PriceCheckTests.Field<Label>(okno, "labelIleNaklejki").Text);
             }
         }
     }
