@@ -900,6 +900,7 @@ namespace PriceChecker
 						// The control code carries the EAN and the price with a dot decimal, for
 						// example "5901234123457;12.99".
 						xline = xline.Replace("_barcode2D_", item.EAN+";"+item.CenaSprzedazy.ToString("0.00").Replace(",", "."));
+						xline = xline.Replace("_width", barcode2d_separation.ToString());
 					}
 					else
 					{

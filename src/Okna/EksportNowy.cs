@@ -1139,6 +1139,7 @@ namespace PriceChecker.Okna
                 if (TrTime == Parametry.TransmisjaTimeout + 1)
                 {
                     b = true;
+                    TrError = "Przekroczony czas oczekiwania na połączenie";
                 }
                 try
                 {
@@ -1594,8 +1595,7 @@ namespace PriceChecker.Okna
 
                 try
                 {
-                    // Exceptions thrown out of SendFileToPC are swallowed. pom then stays false
-                    // and trError may be empty, so no message is shown.
+                    // Exceptions thrown out of SendFileToPC are swallowed. pom then stays false.
                     pom = SendFileToPC(Program.ApplicationPath + "\\etykiety.txt", ref trError);
                 }
                 catch { }

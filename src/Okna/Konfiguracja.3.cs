@@ -781,7 +781,7 @@ namespace PriceChecker.Okna
 
             string dlg = BitConverter.ToString(data).Replace("-", "");
 
-            string strlabel = "^ XA\r\n";
+            string strlabel = "^XA\r\n";
             strlabel = strlabel + "~DUE:IMP000.TTF," + data.Length + "," + dlg + "\r\n";
             strlabel = strlabel + "^XZ\r\n";
 

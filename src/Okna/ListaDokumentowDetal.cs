@@ -405,7 +405,7 @@ namespace PriceChecker.Okna
                 set.AcceptChanges();
                 num++;
             }
-            set.WriteXml(nazwa, XmlWriteMode.IgnoreSchema);
+            set.WriteXml(nazwa, XmlWriteMode.WriteSchema);
             return enumRezultatZapisu.Powodzenie;
         }
 

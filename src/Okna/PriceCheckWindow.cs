@@ -263,7 +263,7 @@ namespace PriceChecker.Okna
 			labelOkresy.Location = new Point(148, 167);
 			labelOkresy.Name = "labelOkresy";
 			labelOkresy.Size = new Size(62, 38);
-			labelOkresy.Text = "1234560789\r\n2:\r\n3:";
+			labelOkresy.Text = "";
 			labelCenaSP.BackColor = Color.WhiteSmoke;
 			labelCenaSP.Font = new Font("Tahoma", 8f, FontStyle.Bold);
 			labelCenaSP.ForeColor = Color.Red;
@@ -1598,9 +1598,7 @@ namespace PriceChecker.Okna
 			labelSearching.Text = "Dodaję stratę...";
 			labelSearching.Visible = true;
 			labelSearching.Refresh();
-			// The quantity goes to Items[0], but brand and purchase price come from
-			// Items[CurrentItem]; these differ when the user has paged.
-			DodajStrate(Items[0], ilosc, rodzaj, Program.Uzytkownik.Nazwa, Items[CurrentItem].Marka, Items[CurrentItem].cenaZakupu);
+			DodajStrate(Items[0], ilosc, rodzaj, Program.Uzytkownik.Nazwa, Items[0].Marka, Items[0].cenaZakupu);
 			Thread.Sleep(400);
 			labelSearching.Visible = false;
 			labelSearching.Text = "Wyszukiwanie...";

@@ -11,6 +11,7 @@
 ^FO10,80^A0N,26,26^FD_cena_stara_^FS
 ^FO10,80^GD120,30,3,B,L^FS
 ^FO10,120^A0N,18,18^FDPROMO _data_od_ - _data_do_^FS
+^FO_width,160^BXN,3,200^FD_barcode2D_^FS
 ^FO10,194^A0N,18,18^FD_jm_ _przelicznik_^FS
 ^FO10,216^A0N,16,16^FD_kraj_pochodzenia_^FS
 ^FO10,238^BEN,40,Y,N^FD_barcode_^FS

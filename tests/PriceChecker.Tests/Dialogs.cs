@@ -8,8 +8,8 @@ namespace PriceChecker.Tests
 {
     /// <summary>
     /// Runs a window's handler as the user would, answering each message box it opens with
-    /// Yes (or OK) or No and each input box with the next of the given entries, and keeps the
-    /// messages shown.
+    /// Yes (or OK) or No, each input box with the next of the given entries and each list with
+    /// its first choice, and keeps the messages shown.
     /// </summary>
     public static class Dialogs
     {
@@ -22,12 +22,13 @@ namespace PriceChecker.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    PriviLor.Okna.InputBox input = f as PriviLor.Okna.InputBox;
-                    if (input != null && f.Visible && wpisy.Count > 0)
+                    if ((f is PriviLor.Okna.InputBox || f is PriviLor.Okna.InputBoxStraty) && f.Visible && wpisy.Count > 0)
                     {
-                        input.textBox1.Text = wpisy.Dequeue();
-                        typeof(PriviLor.Okna.InputBox).GetMethod("button2_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, new object[] { null, null });
+                        ((TextBox)f.GetType().GetField("textBox1").GetValue(f)).Text = wpisy.Dequeue();
+                        f.GetType().GetMethod("button2_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null });
                     }
+                    if (f is PriceChecker.Okna.WyborLista && f.Visible)
+                        ((Button)typeof(PriceChecker.Okna.WyborLista).GetField("button01", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
                     if (!(f is MessageBoxEx) || !f.Visible) continue;
                     shown.Add(((MessageBoxEx)f).label1.Text);
                     FieldInfo ok = typeof(MessageBoxEx).GetField("bOk", BindingFlags.NonPublic | BindingFlags.Instance);

@@ -149,6 +149,8 @@ namespace PriceChecker.Tests
                 DataSet plik = new DataSet();
                 plik.ReadXml(Path.Combine(f.Path, "detaliczne.txt"));
                 Assert.Equal(2, plik.Tables["Doc_1"].Rows.Count);
+                Assert.Equal("Sklep", plik.Tables["Doc_1"].ExtendedProperties["opis"]);
+                Assert.NotNull(plik.Tables["Doc_1"].ExtendedProperties["datastart"]);
                 new Common().UsunDokumentDetaliczny(dok.IdDok);
                 Assert.False(new ClassDokumentDetaliczny().Wczytaj(dok.IdDok));
             }

@@ -87,10 +87,15 @@ INSERT INTO promocjewsystemie VALUES('5901234123457','61234567',3.99,3.49,'2026-
                 ClassItem item = ClassSearch.Search("5901234123457");
                 Assert.True(okno.DodajEtykiete(item, "Zwykła", 2));
                 Assert.Equal(1, new Common().IleEtykietEan(item.EAN));
-                Assert.True(okno.DodajStrate(item, 2m, "Uszkodzone", "jan", item.Marka, item.cenaZakupu));
+                // A code that found two items, paged to the second: the loss is the first's.
+                Field<System.Collections.Generic.List<ClassItem>>(okno, "Items").AddRange(new[] { item, ClassSearch.Search("5900000000017") });
+                typeof(PriceCheckWindow).GetField("CurrentItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(okno, 1);
+                Dialogs.Run(() => Call(okno, "buttonStrata_Click", null, EventArgs.Empty), true, "2");
                 Assert.True(okno.DodajPrzecene(item, "jan", 1.99m, new DateTime(2026, 12, 20), true, 4m, "Promocja"));
                 DataRow strata = Rows("SELECT * FROM straty").Rows[0];
-                Assert.Equal("jan", strata["operator"]);
+                Assert.Equal(Program.Uzytkownik.Nazwa, strata["operator"]);
+                Assert.Equal("LACIATE", strata["marka"]);
+                Assert.Equal(2.10m, Convert.ToDecimal(strata["czakup"]));
                 DataRow przecena = Rows("SELECT * FROM przeceny").Rows[0];
                 Assert.Equal(1.99m, Convert.ToDecimal(przecena["cenasprz"]));
                 Assert.Equal(new DateTime(2026, 12, 20), Convert.ToDateTime(przecena["data_waznosci"]));

@@ -57,6 +57,10 @@ namespace PriceChecker.Tests
                 Assert.Contains("FDPROMO ***", taSama);
                 Assert.DoesNotContain("3.99", taSama);
                 Assert.DoesNotContain("^GD", taSama);
+                // The control 2D code (EAN;price) prints only when it is on, beside the price.
+                Assert.DoesNotContain("^BX", promocyjna);
+                Parametry.BTPrinter2DKontrolny = true;
+                Assert.Contains("^FO180,128^BXN,2,200^FD5901234123457;3.49^FS", new Common().EtykietaNaPolke(Szablon(f, "cn_52x30.v2.ets"), item, promo, enumRodzajEtykiety.Standardowa, false, enumRozmiarEtykiety.E52x30, DateTime.Today, 1));
             }
         }
 

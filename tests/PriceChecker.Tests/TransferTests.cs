@@ -92,6 +92,10 @@ INSERT INTO pozycje(IdDok,ean,nazwa,ilosc,ilecoli,ilewcoli,itmdostawy) VALUES(1,
                 Common c = new Common();
                 Assert.Equal(0, c.IleEtykiet + c.IleStraty + c.IleKompletacja + c.IlePrzeceny);
                 pc.Stop();
+                // With no PC answering the loss list stays, and the user is told why.
+                cennik.DodajStrate(item, 1m, "Inne", "jan", item.Marka, item.cenaZakupu);
+                Assert.Contains("Przekroczony czas oczekiwania na połączenie", Dialogs.Run(() => PriceCheckTests.Call(okno, "buttonWyslijStraty_Click", null, EventArgs.Empty)));
+                Assert.Equal(1, c.IleStraty);
             }
         }
 
