@@ -310,12 +310,13 @@ namespace PriceChecker
 
 
         /// <summary>
-        /// Writes one line per row, each ending in CRLF. Errors during writing stop the export
-        /// silently.
+        /// Writes one line per row, each ending in CRLF. Errors during writing stop the export,
+        /// and 0 is returned.
         /// </summary>
         public int ExportDataTable(DataTable dt, string plik, string separator, bool ZapiszNazwyKolumn)
         {
             string wiersz = "";
+            int _wynik = 1;
 
 
             StreamWriter sr = null;
@@ -374,20 +375,20 @@ namespace PriceChecker
                     }
                     catch
                     {
-
+                        _wynik = 0;
                     }
                     sr.Close();
                 }
             }
             catch
             {
-
+                _wynik = 0;
 
             }
             // The writer is closed inside the block, and disposing it again here also covers the
             // path where writing threw before Close.
             if (sr != null) sr.Dispose();
-            return 1;
+            return _wynik;
 
         }
 
@@ -1160,7 +1161,7 @@ namespace PriceChecker
             try
             {
                 sqcmd.ExecuteNonQuery();
-                this.flaga = wartosc;
+                this.flaga = this.flaga | wartosc;
             }
             catch
             {
