@@ -189,10 +189,9 @@ namespace PriceChecker
                         {
                             if (przecinek)
                             {
-                                // For E52x30, integer digits are measured with szerokoscPrzecinka
-                                // (fixed at 12). The drawing pass uses szerokosc_cyfry for them
-                                // instead.
-                                positionZetyY = (szerokosci[index] * szerokoscPrzecinka);
+                                // For E52x30, integer digits are measured with szerokosc_cyfry,
+                                // as in the drawing pass.
+                                positionZetyY = (szerokosci[index] * szerokosc_cyfry);
                                 positionZetyY += ((int)(przecinekMarginesKorektaSmaller * (decimal)szerokosc_cyfry));
                             }
                             else
