@@ -115,6 +115,9 @@ namespace PriceChecker
                         {
                             // Returns early so a host connection already in mass-storage mode is
                             // not dropped and re-enumerated.
+                            Marshal.FreeHGlobal(m_pTxBuffer);
+                            USBStorage.USBDevs.CloseHandle(SearchHandle);
+                            USBStorage.USBDevs.CloseHandle(couHandle);
                             return TPendrive;
                         }
 
@@ -142,6 +145,7 @@ namespace PriceChecker
             // The result of the switch is not checked. The caller gets TPendrive whether or not
             // the driver accepted it.
             USBStorage.USBDevs.DeviceIoControlCE(couHandle, 2228240, ptInputData, Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)), IntPtr.Zero, 0, ref iBytesetReturned, IntPtr.Zero);
+            USBStorage.USBDevs.CloseHandle(couHandle);
 
             return TPendrive;
         }
@@ -188,6 +192,9 @@ namespace PriceChecker
                         {
                             if (autoStartParams.szName.ToLower() == "mass_storage_class")
                             {
+                                Marshal.FreeHGlobal(m_pTxBuffer);
+                                USBStorage.USBDevs.CloseHandle(SearchHandle);
+                                USBStorage.USBDevs.CloseHandle(couHandle);
                                 return TPendrive;
                             }
                         }
@@ -212,6 +219,7 @@ namespace PriceChecker
             IntPtr ptInputData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)));
             Marshal.StructureToPtr(cn, (IntPtr)ptInputData, false);
             USBStorage.USBDevs.DeviceIoControlCE(couHandle, 2228240, ptInputData, Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)), IntPtr.Zero, 0, ref iBytesetReturned, IntPtr.Zero);
+            USBStorage.USBDevs.CloseHandle(couHandle);
 
             return TPendrive;
         }
@@ -250,6 +258,7 @@ namespace PriceChecker
                         {
                             Marshal.FreeHGlobal(m_pTxBuffer);
                             USBStorage.USBDevs.CloseHandle(SearchHandle);
+                            USBStorage.USBDevs.CloseHandle(couHandle);
                             return TActiveSync;
                         }
                         Marshal.FreeHGlobal(m_pTxBuffer);
@@ -278,6 +287,7 @@ namespace PriceChecker
             try
             {
                 USBStorage.USBDevs.CloseHandle(SearchHandle);
+                USBStorage.USBDevs.CloseHandle(couHandle);
             }
             catch
             {
@@ -320,6 +330,7 @@ namespace PriceChecker
                             {
                                 Marshal.FreeHGlobal(m_pTxBuffer);
                                 USBStorage.USBDevs.CloseHandle(SearchHandle);
+                                USBStorage.USBDevs.CloseHandle(couHandle);
                                 return TActiveSync;
                             }
                         }
@@ -346,6 +357,7 @@ namespace PriceChecker
             try
             {
                 USBStorage.USBDevs.CloseHandle(SearchHandle);
+                USBStorage.USBDevs.CloseHandle(couHandle);
             }
             catch
             {
@@ -384,10 +396,16 @@ namespace PriceChecker
                         // The comparisons ignore case, matching the names the switch methods send.
                         if (autoStartParams.szName.ToLower() == "serial_class")
                         {
+                            Marshal.FreeHGlobal(m_pTxBuffer);
+                            USBStorage.USBDevs.CloseHandle(SearchHandle);
+                            USBStorage.USBDevs.CloseHandle(couHandle);
                             return TActiveSync;
                         }
                         if (autoStartParams.szName.ToLower() == "mass_storage_class")
                         {
+                            Marshal.FreeHGlobal(m_pTxBuffer);
+                            USBStorage.USBDevs.CloseHandle(SearchHandle);
+                            USBStorage.USBDevs.CloseHandle(couHandle);
                             return TPendrive;
                         }
 
