@@ -1146,6 +1146,12 @@ namespace PriceChecker.Okna
                 itp.ShowDialog();
                 result = itp.result;
                 trError = itp.trError;
+                if (!result)
+                {
+                    if (trError != "")
+                        new MessageBoxEx().Show(trError);
+                    return;
+                }
             }
 
             System.Data.SQLite.SQLiteConnection c = null;
@@ -1176,7 +1182,7 @@ namespace PriceChecker.Okna
                     cis.ZapiszDodatkoweBezUsuwania();
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
                 try
                 {
@@ -1187,6 +1193,7 @@ namespace PriceChecker.Okna
                     }
                 }
                 catch { }
+                new MessageBoxEx().Show(ex.Message);
             }
             labelIlosciDodatkowe.Text = "Ilości dodatkowe:" + new Common().IleIlosciDodatkowe.ToString();
         }
