@@ -387,7 +387,7 @@ namespace PriceChecker.Okna
                 System.Windows.Forms.Application.DoEvents();
 
                 #region zamknij i usun istniejący plik SQLite
-                if (IO.File.Exists(FileFinal))
+                if (Result && IO.File.Exists(FileFinal))
                 {
                     ZamkniecieSQL_okresy();
                     System.Threading.Thread.Sleep(500);
@@ -405,7 +405,7 @@ namespace PriceChecker.Okna
                 System.Windows.Forms.Application.DoEvents();
                 try
                 {
-                    IO.File.Move(FileTMPzip, FileFinal);
+                    if (Result) IO.File.Move(FileTMPzip, FileFinal);
                 }
                 catch
                 {
