@@ -1268,7 +1268,7 @@ namespace PriceChecker.Okna
                     cmd.Parameters.AddWithValue("@nazwa", i.Nazwa.Replace('\x80'.ToString(), ""));
 
                     // A failed insert, such as a duplicate EAN, is retried as an update by EAN.
-                    // From then on the command text stays the update for the remaining rows.
+                    // The insert text is then put back for the remaining rows.
                     try
                     {
                         cmd.ExecuteNonQuery();
@@ -1277,6 +1277,7 @@ namespace PriceChecker.Okna
                     {
                         cmd.CommandText = "Update dodatkowe SET ilosc_min=@ilosc_min,ilosc_max=@ilosc_max,ilosc_opt=@ilosc_opt,opis=@opis,kolor=@kolor,nazwa=@nazwa WHERE ean=@ean";
                         cmd.ExecuteNonQuery();
+                        cmd.CommandText = "INSERT INTO dodatkowe (ean,ilosc_min,ilosc_max,ilosc_opt,opis,kolor,nazwa) VALUES (@ean,@ilosc_min,@ilosc_max,@ilosc_opt,@opis,@kolor,@nazwa)";
                     }
                 }
                 cmd.CommandText = "COMMIT";
@@ -1288,7 +1289,7 @@ namespace PriceChecker.Okna
                 { }
                 cmd.Dispose();
             }
-            catch
+            catch (Exception ex)
             {
                 try
                 {
@@ -1300,6 +1301,15 @@ namespace PriceChecker.Okna
                 }
                 catch
                 { }
+                try
+                {
+                    SQLiteCommand rb = new SQLiteCommand("ROLLBACK", Program.SqlConnZamowienia);
+                    rb.ExecuteNonQuery();
+                    rb.Dispose();
+                }
+                catch
+                { }
+                new MessageBoxEx().Show(ex.Message);
             }
             labelIlosciDodatkowe.Text = "Ilości dodatkowe:" + new Common().IleIlosciDodatkowe.ToString();
         }
@@ -1624,7 +1634,7 @@ namespace PriceChecker.Okna
                 PanelT.Hide();
                 Application.DoEvents();
                 //zamknij bazę okresów sprzedażowych, usuń ją i na jej miejsce skopiuj pobraną
-                if (File.Exists(filenamereal))
+                if (ModeResult && File.Exists(filenamereal))
                 {
                     // The periods connection must be closed before the file can be deleted. The
                     // pause gives the release time to finish before the delete.
@@ -1640,9 +1650,10 @@ namespace PriceChecker.Okna
                 Application.DoEvents();
                 try
                 {
-                    // The downloaded file is moved in even when the download failed; errors from
-                    // the move are ignored.
-                    File.Move(filename, filenamereal);
+                    // The downloaded file is moved in only after a successful download; errors
+                    // from the move are ignored.
+                    if (ModeResult)
+                        File.Move(filename, filenamereal);
                 }
                 catch { }
             }
