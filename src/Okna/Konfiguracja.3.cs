@@ -758,6 +758,11 @@ namespace PriceChecker.Okna
         private void linkLabelBTSendFonts_Click(object sender, EventArgs e)
         {
             byte[] data;
+            if (!File.Exists(Program.ApplicationPath + "\\impact.ttf"))
+            {
+                MessageBox.Show("Nie znaleziono pliku z czcionkami");
+                return;
+            }
             FileStream fs = File.OpenRead(Program.ApplicationPath + "\\impact.ttf");
             try
             {
