@@ -1939,6 +1939,15 @@ namespace PriceChecker.Okna
             {
                 try
                 {
+                    SQLiteCommand rb = new SQLiteCommand("ROLLBACK", Program.SqlConnZamowienia);
+                    rb.ExecuteNonQuery();
+                    rb.Dispose();
+                }
+                catch
+                {
+                }
+                try
+                {
                     if (SqlConnZamowienia2 != null)
                     {
                         SqlConnZamowienia2.Close();
