@@ -514,18 +514,20 @@ namespace PriceChecker.Okna
                     int num6 = (int) stream.Length;
                     // Handshake: the PC must send a full 256-byte block before any data goes out.
                     // A zero-byte read means the peer closed, so the client reconnects after one
-                    // second and counts an attempt; a short read just reads again.
+                    // second and counts an attempt; a short read is kept and the rest is read after it.
+                    int num9 = 0;
                     while (num2 < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int num7 = 0;
-                            num7 = stream2.Read(buffer, 0, 0x100);
+                            num7 = stream2.Read(buffer, num9, 0x100 - num9);
                             if (num7 == 0)
                             {
                                 throw new Exception();
                             }
-                            if (num7 == 0x100)
+                            num9 += num7;
+                            if (num9 == 0x100)
                             {
                                 break;
                             }
@@ -539,6 +541,7 @@ namespace PriceChecker.Okna
                             client = new TcpClient();
                             client.Connect(str2, Parametry.TransmisjaDefaultPort);
                             stream2 = client.GetStream();
+                            num9 = 0;
                             num2++;
                         }
                     }
