@@ -1619,9 +1619,8 @@ namespace PriceChecker.Okna
 			catch
 			{
 			}
-			// The old results are dropped before the dialog opens, so Cancel leaves Items empty
-			// and the item actions stop working.
-			Items = new List<ClassItem>();
+			// The old results are kept until a new item is chosen, so Cancel leaves the shown
+			// item and its actions working.
 			try
 			{
 				Wyszukiwanie wyszukiwanie = new Wyszukiwanie(szukaj);
@@ -1631,6 +1630,7 @@ namespace PriceChecker.Okna
 					textBox1.Focus();
 					return;
 				}
+				Items = new List<ClassItem>();
 				Items.Add(wyszukiwanie.Item);
 			}
 			catch (Exception ex)
@@ -1990,8 +1990,10 @@ namespace PriceChecker.Okna
 
 		private void buttonNaklejka_Click(object sender, EventArgs e)
 		{
-			// Unlike the other actions, this one does not check that Items is empty; Items[0]
-			// throws when nothing is shown.
+			if (Items == null || Items.Count == 0)
+			{
+				return;
+			}
 			BlokadaSkanera = true;
 			PrzecenaWydruk przecenaWydruk = new PrzecenaWydruk(Items[0], "", 1, 0m, Items[0].CenaSprzedazy, DateTime.Today, "PRZECENA");
 			przecenaWydruk.ShowDialog();
