@@ -658,7 +658,7 @@ namespace PriceChecker.Okna
                         }
                         if (MyDevice == null) {
                             new MessageBoxEx().Show("Błąd inicjacji skanera. Zamknij okno  i spróbuj otworzyć je ponownie");
-                            return;
+                            break;
                         }
 
                         MyReader2 = new Symbol.Barcode2.Barcode2(MyDevice);
@@ -2369,7 +2369,7 @@ namespace PriceChecker.Okna
         }
 
         private void PokazOkresyTygodniowe() {
-            if (this.Item == null)
+            if (this.Item == null || this.Item.EAN == "")
                 return;
             // The lock stays set while the weekly panel is open and is cleared by Escape, F1 or
             // the back picture.
