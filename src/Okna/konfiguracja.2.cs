@@ -632,9 +632,14 @@ namespace PriceChecker.Okna
                 Parametry.BTPrinterBaudrate = 19200;
             }
 
-            // No fallback here; empty or non-numeric DPI text throws before SaveParameters is
-            // reached, and then nothing on this screen is saved.
-            Parametry.BTPRinterDpi = int.Parse(bt_comboBox3.Text);
+            // Empty or non-numeric DPI text keeps the previous DPI value.
+            try
+            {
+                Parametry.BTPRinterDpi = int.Parse(bt_comboBox3.Text);
+            }
+            catch
+            {
+            }
             Parametry.BTPolkaEtykietaSize = comboBoxEtykietaSize.Text;
 
             Parametry.BTSleepModeOn = checkBoxBTSleepMode.Checked;
