@@ -595,7 +595,7 @@ namespace PriviLor.Okna
                     e.Handled = true;
                 }
                 // Allow one decimal point
-                if (e.KeyChar == '.' && (sender as TextBox).Text.IndexOf('.') > -1)
+                if (e.KeyChar == '.' && textBox1.Text.IndexOf('.') > -1)
                 {
                     e.Handled = true;
                 }
@@ -781,9 +781,10 @@ namespace PriviLor.Okna
                         {
                             try
                             {
-                                // The quantity is truncated. For example, 3.7 gives 3 labels. If
-                                // the value cannot be converted, one label is printed.
-                                ile_etykiet = (int)Convert.ToDecimal(c.Row["ilosc"]);
+                                // The quantity is truncated. For example, 3.7 gives 3 labels, and
+                                // 0.5 gives one. If the value cannot be converted, one label is
+                                // printed.
+                                ile_etykiet = Math.Max(1, (int)Convert.ToDecimal(c.Row["ilosc"]));
                             }
                             catch
                             {
