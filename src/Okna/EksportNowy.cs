@@ -1950,8 +1950,7 @@ namespace PriceChecker.Okna
                     {
                         new MessageBoxEx().Show(trError);
                     }
-                    // A failed network receive stops here. After the USB path the import below
-                    // runs regardless of the result, and it reads whatever file is present.
+                    // A failed receive stops here, before the local list is touched.
                     return;
                 }
 
@@ -1963,6 +1962,12 @@ namespace PriceChecker.Okna
                 tt.ShowDialog();
                 pom = tt.result;
                 trError = tt.trError;
+                if (!pom)
+                {
+                    if (trError != "")
+                        new MessageBoxEx().Show(trError);
+                    return;
+                }
             }
 
             SQLiteConnection TmpConn = null;
@@ -2001,7 +2006,7 @@ namespace PriceChecker.Okna
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
                 try
                 {
@@ -2012,6 +2017,7 @@ namespace PriceChecker.Okna
                     }
                 }
                 catch { }
+                new MessageBoxEx().Show(ex.Message);
             }
 
 

@@ -1206,7 +1206,14 @@ namespace PriceChecker.Okna
                 tp.ShowDialog();
                 ModeResult = tp.result;
                 errormessage_m = tp.trError;
-
+                if (!ModeResult)
+                {
+                    if (errormessage_m != "")
+                    {
+                        new MessageBoxEx().Show(errormessage_m);
+                    }
+                    return;
+                }
             }
 
             SQLiteConnection conn = null;
