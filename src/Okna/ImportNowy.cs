@@ -1088,6 +1088,14 @@ namespace PriceChecker.Okna
             {
                 try
                 {
+                    SQLiteCommand rb = new SQLiteCommand("ROLLBACK", Program.SqlConnZamowienia);
+                    rb.ExecuteNonQuery();
+                    rb.Dispose();
+                }
+                catch
+                { }
+                try
+                {
                     if (conn != null)
                     {
                         conn.Close();
