@@ -181,20 +181,22 @@ namespace PriceChecker.Okna
                     SentSize = 0;
                     FileSize = (int)s.Length;
 
-                    // Only a read that fills all 256 bytes counts as the header. A shorter
-                    // non-zero read loops again and overwrites b from offset 0. A zero-byte read
+                    // The header is 256 bytes, and a shorter read is kept while the loop reads
+                    // the rest after it. A zero-byte read
                     // or an exception drops the connection, waits a second, reconnects and counts
                     // one try. If that reconnect itself throws, the outer catch ends the whole
                     // transfer.
+                    int bajtyNaglowka = 0;
                     while (numtry < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int xxx = 0;
-                            xxx = ns.Read(b, 0, 256);
+                            xxx = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (xxx == 0)
                                 throw new System.Exception();
-                            if (xxx == 256)
+                            bajtyNaglowka += xxx;
+                            if (bajtyNaglowka == 256)
                                 break;
                         }
                         catch
@@ -207,6 +209,7 @@ namespace PriceChecker.Okna
                             client.Connect(ip, Parametry.TransmisjaDefaultPort);
                             ns = client.GetStream();
                             numtry++;
+                            bajtyNaglowka = 0;
                         }
                     }
                     // Running out of header tries ends in the outer catch with an empty message,
@@ -523,15 +526,17 @@ namespace PriceChecker.Okna
 
                     SentSize = 0;
 
+                    int bajtyNaglowka = 0;
                     while (numtry < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int xxx = 0;
-                            xxx = ns.Read(b, 0, 256);
+                            xxx = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (xxx == 0)
                                 throw new System.Exception();
-                            if (xxx == 256)
+                            bajtyNaglowka += xxx;
+                            if (bajtyNaglowka == 256)
                             {
                                 try
                                 {
@@ -554,6 +559,7 @@ namespace PriceChecker.Okna
                             client.Connect(ip, Parametry.TransmisjaDefaultPort);
                             ns = client.GetStream();
                             numtry++;
+                            bajtyNaglowka = 0;
                         }
                     }
                     if (numtry == Parametry.TransmisjaTimeout)
@@ -750,17 +756,19 @@ namespace PriceChecker.Okna
 
                     SentSize = 0;
 
+                    int bajtyNaglowka = 0;
                     while (numtry < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int xxx = 0;
-                            // Only a full 256-byte read is taken as the header. Zero bytes or an
+                            // The header is complete once 256 bytes are read. Zero bytes or an
                             // exception causes a reconnect after one second and counts one try.
-                            xxx = ns.Read(b, 0, 256);
+                            xxx = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (xxx == 0)
                                 throw new System.Exception();
-                            if (xxx == 256)
+                            bajtyNaglowka += xxx;
+                            if (bajtyNaglowka == 256)
                             {
                                 try
                                 {
@@ -782,6 +790,7 @@ namespace PriceChecker.Okna
                             client.Connect(ip, Parametry.TransmisjaDefaultPort);
                             ns = client.GetStream();
                             numtry++;
+                            bajtyNaglowka = 0;
                         }
                     }
                     if (numtry == Parametry.TransmisjaTimeout)

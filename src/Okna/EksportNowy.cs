@@ -1009,9 +1009,9 @@ namespace PriceChecker.Okna
 
                     long _fileSizeBefore;
                     _fileSizeBefore = stream.Length;
-                    // Waits for the PC's handshake block. Only a single Read that returns exactly
-                    // 256 bytes is accepted. A shorter read is discarded, and the loop simply
-                    // reads again without counting an attempt.
+                    // Waits for the PC's handshake block of 256 bytes. A shorter read is kept,
+                    // and the loop reads the rest after it without counting an attempt.
+                    int bajtyNaglowka = 0;
                     while (TrTime < Parametry.TransmisjaTimeout)
                     {
                         #region Oczekiwanie dane
@@ -1021,14 +1021,15 @@ namespace PriceChecker.Okna
 
                         {
                             il = 0;
-                            il = TNS.Read(rb, 0, 256);
+                            il = TNS.Read(rb, bajtyNaglowka, 256 - bajtyNaglowka);
                             // A zero-byte read means the PC closed the connection. Throwing sends
                             // it to the reconnect path below.
                             if (il == 0)
                             {
                                 throw new Exception();
                             }
-                            if (il == 256)
+                            bajtyNaglowka += il;
+                            if (bajtyNaglowka == 256)
                             {
                                 break;
                             }
@@ -1049,6 +1050,7 @@ namespace PriceChecker.Okna
                             TS.Connect(h1, (int)Parametry.TransmisjaDefaultPort);
                             TNS = TS.GetStream();
                             TrTime++;
+                            bajtyNaglowka = 0;
                         }
 
                         #endregion
@@ -1348,6 +1350,7 @@ namespace PriceChecker.Okna
                     int BufferSize = 8192;
                     byte[] DataBuffer = new byte[BufferSize];
 
+                    int bajtyNaglowka = 0;
                     while (TrTime < Parametry.TransmisjaTimeout)
                     {
                         #region Oczekiwanie dane
@@ -1356,12 +1359,13 @@ namespace PriceChecker.Okna
                         try
                         {
                             il = 0;
-                            il = TNS.Read(rb, 0, 256);
+                            il = TNS.Read(rb, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (il == 0)
                             {
                                 throw new Exception();
                             }
-                            if (il == 256)
+                            bajtyNaglowka += il;
+                            if (bajtyNaglowka == 256)
                             {
                                 try
                                 {
@@ -1386,6 +1390,7 @@ namespace PriceChecker.Okna
                             TNS = TS.GetStream();
 
                             TrTime++;
+                            bajtyNaglowka = 0;
                         }
 
                         #endregion

@@ -738,18 +738,20 @@ namespace PriceChecker.Okna
                     SizeBlock = 1024 * 8;
                     Byte[] Dane = new Byte[SizeBlock];
                     SizeFile = 0;
+                    int bajtyNaglowka = 0;
                     while (i < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int nbytes = 0;
 
-                            nbytes = strm.Read(RecData, 0, 256);
+                            nbytes = strm.Read(RecData, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (nbytes == 0)
                             {
                                 throw new Exception();
                             }
-                            if (nbytes == 256)
+                            bajtyNaglowka += nbytes;
+                            if (bajtyNaglowka == 256)
                             {
                                 try
                                 {
@@ -771,6 +773,7 @@ namespace PriceChecker.Okna
                             cli.Connect(adres, Parametry.TransmisjaDefaultPort);
                             strm = cli.GetStream();
                             i++;
+                            bajtyNaglowka = 0;
 
                         }
                     }

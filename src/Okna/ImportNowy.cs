@@ -312,17 +312,19 @@ namespace PriceChecker.Okna
                     byte[] bigBytes = new byte[blockSize];
                     int fileSize = 0;
                     //czekaj na odpowiedź
+                    int bajtyNaglowka = 0;
                     while (retryes < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int rec = 0;
-                            rec = networkStream.Read(recvBytes, 0, 256);
+                            rec = networkStream.Read(recvBytes, bajtyNaglowka, 256 - bajtyNaglowka);
                             // Zero bytes means the PC closed the link. This is turned into an
                             // exception so the catch below reconnects.
                             if (rec == 0)
                                 throw new System.Exception();
-                            if (rec == 256)
+                            bajtyNaglowka += rec;
+                            if (bajtyNaglowka == 256)
                             {
                                 try
                                 {
@@ -351,6 +353,7 @@ namespace PriceChecker.Okna
                             tcpClient.Connect(host, Parametry.TransmisjaDefaultPort);
                             networkStream = tcpClient.GetStream();
                             retryes++;
+                            bajtyNaglowka = 0;
                         }
                     }
 
@@ -632,15 +635,17 @@ namespace PriceChecker.Okna
                     byte[] bigBytes = new byte[blockSize];
                     int fileSize = 0;
                     //czekaj na odpowiedź
+                    int bajtyNaglowka = 0;
                     while (retryes < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int rec = 0;
-                            rec = networkStream.Read(recvBytes, 0, 256);
+                            rec = networkStream.Read(recvBytes, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (rec == 0)
                                 throw new System.Exception();
-                            if (rec == 256)
+                            bajtyNaglowka += rec;
+                            if (bajtyNaglowka == 256)
                             {
                                 try
                                 {
@@ -663,6 +668,7 @@ namespace PriceChecker.Okna
                             tcpClient.Connect(host, Parametry.TransmisjaDefaultPort);
                             networkStream = tcpClient.GetStream();
                             retryes++;
+                            bajtyNaglowka = 0;
                         }
                     }
 

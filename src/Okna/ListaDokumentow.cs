@@ -978,21 +978,23 @@ namespace PriceChecker.Okna
 
                     this.PanelT.label_transmisja.Text = "Wysyłanie: 0";
                     int wyslano = 0, calosc = (int)file_stream.Length;
+                    int bajtyNaglowka = 0;
                     while (i < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int t_ile = 0;
-                            t_ile = stream.Read(buffer, 0, 256);
+                            t_ile = stream.Read(buffer, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (t_ile == 0)
                             {
                                 throw new Exception();
                             }
-                            // The handshake waits for one read that returns all 256 bytes at once.
-                            // A shorter read is dropped and the loop reads again. A read of 0
+                            // The handshake waits until all 256 bytes are read. A shorter read
+                            // is kept and the loop reads the rest after it. A read of 0
                             // bytes means the peer closed, so the socket is reopened after a
                             // 1-second pause and counted as one attempt.
-                            if (t_ile == 256)
+                            bajtyNaglowka += t_ile;
+                            if (bajtyNaglowka == 256)
                             {
                                 break;
                             }
@@ -1009,6 +1011,7 @@ namespace PriceChecker.Okna
                             tcpc.Connect(hostname, Parametry.TransmisjaDefaultPort);
                             stream = tcpc.GetStream();
                             i++;
+                            bajtyNaglowka = 0;
                         }
                     }
                     // If the handshake retries ran out, the throw lands in the outer catch. That
@@ -1387,12 +1390,13 @@ namespace PriceChecker.Okna
                     // ustalanie kierunku komunikacji
 
                     int odebrano = 0;
+                    int bajtyNaglowka = 0;
                     while (i < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int t_ile = 0;
-                            t_ile = stream.Read(buffer, 0, 256);
+                            t_ile = stream.Read(buffer, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (t_ile == 0)
                             {
                                 throw new Exception();
@@ -1401,7 +1405,8 @@ namespace PriceChecker.Okna
                             // characters starting at offset 15, right after the 15-character
                             // marker. That text sets the device time. If it fails to parse, the
                             // clock is left as it was and the download goes on.
-                            if (t_ile == 256)
+                            bajtyNaglowka += t_ile;
+                            if (bajtyNaglowka == 256)
                             {
                                 try
                                 {
@@ -1422,6 +1427,7 @@ namespace PriceChecker.Okna
                             tcpc = new System.Net.Sockets.TcpClient();
                             tcpc.Connect(hostname, Parametry.TransmisjaDefaultPort);
                             stream = tcpc.GetStream(); i++;
+                            bajtyNaglowka = 0;
                         }
                     }
 

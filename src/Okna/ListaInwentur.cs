@@ -610,17 +610,19 @@ namespace PriceChecker.Okna
                     PanelT.label_transmisja.Text = "Wysyłanie: 0";
                     int cnt = 0;
                     int ileznak = (int)infy.Length;
-                    // Waits for the PC's header block. Only a read that returns the full 256 bytes
-                    // counts. A zero-byte read means the PC closed the connection, so the socket
+                    // Waits for the PC's header block of 256 bytes, which may arrive over several
+                    // reads. A zero-byte read means the PC closed the connection, so the socket
                     // is rebuilt after a one-second pause and the attempt is counted.
+                    int bajtyNaglowka = 0;
                     while (tryb < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int testcnt = 0;
-                            testcnt = ns.Read(readBuffer, 0, 256);
+                            testcnt = ns.Read(readBuffer, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (testcnt == 0) throw new Exception();
-                            if (testcnt == 256) break;
+                            bajtyNaglowka += testcnt;
+                            if (bajtyNaglowka == 256) break;
                         }
                         catch
                         {
@@ -632,6 +634,7 @@ namespace PriceChecker.Okna
                             SocketForSendingFile.Connect(hostIP_W4ST, Parametry.TransmisjaDefaultPort);
                             ns = SocketForSendingFile.GetStream();
                             tryb++;
+                            bajtyNaglowka = 0;
                             continue;
                         }
                     }
@@ -904,14 +907,16 @@ namespace PriceChecker.Okna
                     int LICZstream2 = 8192;
                     byte[] buffer = new byte[LICZstream2];
                     int cnt = 0;
+                    int bajtyNaglowka = 0;
                     while (tryb < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int testcnt = 0;
-                            testcnt = ns.Read(readBuffer, 0, 256);
+                            testcnt = ns.Read(readBuffer, bajtyNaglowka, 256 - bajtyNaglowka);
                             if (testcnt == 0) throw new Exception();
-                            if (testcnt == 256)
+                            bajtyNaglowka += testcnt;
+                            if (bajtyNaglowka == 256)
                             {
                                 try
                                 {
@@ -935,6 +940,7 @@ namespace PriceChecker.Okna
                             SocketForSendingFile.Connect(hostIP_W4ST, Parametry.TransmisjaDefaultPort);
                             ns = SocketForSendingFile.GetStream();
                             tryb++;
+                            bajtyNaglowka = 0;
                             continue;
                         }
                     }
