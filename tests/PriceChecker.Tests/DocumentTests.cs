@@ -52,6 +52,13 @@ namespace PriceChecker.Tests
             using (Start())
             {
                 Program.Dokument = new Common().UtworzDokumnt(DateTime.Today, DateTime.Today, enumTypZamowienia.StandardoweZamowienie, "", 0);
+                using (Skanowanie okno = new Skanowanie())
+                {
+                    // F1 (the weekly sales) before any item is scanned leaves the window as it is.
+                    PriceCheckTests.Call(okno, "PriceCheckWindow_Load", null, EventArgs.Empty);
+                    PriceCheckTests.Call(okno, "Skanowanie_KeyDown", okno, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.F1));
+                    Assert.False(PriceCheckTests.Field<System.Windows.Forms.Panel>(okno, "panelWeeks").Visible);
+                }
                 ClassItem item = ClassSearch.Search("5901234123457");
                 Assert.True(Program.Dokument.DodajPozycje(item, 2, 12, item.ITM8, true, 2.10m, 3.49m, 1));
                 Assert.True(Program.Dokument.DodajPozycje(item, 1, 12, item.ITM8, true, 2.10m, 3.49m, 1));

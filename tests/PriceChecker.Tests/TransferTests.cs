@@ -3,6 +3,9 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 using PriceChecker.Okna;
 using Xunit;
@@ -40,6 +43,9 @@ namespace PriceChecker.Tests
                 Transfer(pc, () => PriceCheckTests.Call(okno, "Import_okresy2"));
                 Assert.Equal(1, ClassSearch.Historia(5901234123457, 61234567, true, false).Rows.Count);
                 pc.Stop();
+                // A download that fails keeps the periods already there.
+                Dialogs.Run(() => PriceCheckTests.Call(okno, "Import_okresy2"));
+                Assert.Equal(1, ClassSearch.Historia(5901234123457, 61234567, true, false).Rows.Count);
             }
         }
 
@@ -58,11 +64,14 @@ INSERT INTO pozycje(IdDok,ean,nazwa,ilosc,ilecoli,ilewcoli,itmdostawy) VALUES(1,
                 ClassDokument dok = new ClassDokument();
                 Assert.True(dok.Wczytaj(new DateTime(2026, 12, 1), enumTypZamowienia.StandardoweZamowienie, "Z PC"));
                 Assert.Equal(24m, dok.SumaIlosci);
-                PcDatabase(f, "imp_maxminout.db", "zamowienia.sql", "INSERT INTO dodatkowe VALUES('5901234123457',1,9,5,'regał 2',0,'MLEKO 1L');");
+                // The second row's code is the first one's with a leading zero: it updates that
+                // row, and the rows after it are still added.
+                PcDatabase(f, "imp_maxminout.db", "zamowienia.sql", "INSERT INTO dodatkowe VALUES('5901234123457',1,8,5,'',0,'MLEKO 1L'),('05901234123457',1,9,5,'regał 2',0,'MLEKO 1L'),('5900000000017',2,4,3,'',0,'CHLEB');");
                 Transfer(pc, () => PriceCheckTests.Call(okno, "buttonPobierzIlosci_Click", null, EventArgs.Empty));
                 ClassItem item = ClassSearch.Search("5901234123457");
                 item.UzupelnijDodatkowe();
                 Assert.Equal("MIN:1 MAX:9 OPT:5 regał 2", item.InfoDodatkowe);
+                Assert.Equal(2, new Common().IleIlosciDodatkowe);
                 pc.Stop();
             }
         }
@@ -100,7 +109,7 @@ INSERT INTO pozycje(IdDok,ean,nazwa,ilosc,ilecoli,ilewcoli,itmdostawy) VALUES(1,
         }
 
         [Fact]
-        public void ReceivingFailsOnTheWrongHeaderAndWhenNoPcAnswers()
+        public void ReceivingTakesAHeaderInPiecesAndFailsOnAWrongOneOrWithNoPc()
         {
             using (Folder f = new Folder().Start())
             using (ImportNowy okno = new ImportNowy())
@@ -114,6 +123,28 @@ INSERT INTO pozycje(IdDok,ean,nazwa,ilosc,ilecoli,ilewcoli,itmdostawy) VALUES(1,
                 Assert.False((bool)get.Invoke(okno, args));
                 Assert.Equal("", serve.Result);
                 pc.Stop();
+                // A PC whose header reaches the handheld in two pieces.
+                TcpListener split = new TcpListener(IPAddress.Loopback, 0);
+                split.Start();
+                Parametry.TransmisjaDefaultPort = ((IPEndPoint)split.LocalEndpoint).Port;
+                byte[] header = global::Host.Host.Header("PC_SENDING_DATA"), data = Enumerable.Repeat((byte)'x', 1000).ToArray();
+                Task sending = Task.Run(() =>
+                {
+                    using (TcpClient c = split.AcceptTcpClient())
+                    using (NetworkStream s = c.GetStream())
+                    {
+                        s.Write(header, 0, 100);
+                        Thread.Sleep(300);
+                        s.Write(header, 100, 156);
+                        s.Write(data, 0, data.Length);
+                    }
+                    split.Stop();
+                });
+                args = new object[] { Path.Combine(f.Path, "do_kolektora.db"), "" };
+                Assert.True((bool)get.Invoke(okno, args));
+                sending.Wait(10000);
+                Assert.Equal(data, File.ReadAllBytes(Path.Combine(f.Path, "do_kolektora.db")));
+                Parametry.TransmisjaDefaultPort = pc.Port;
                 args = new object[] { Path.Combine(f.Path, "do_kolektora.db"), "" };
                 Assert.False((bool)get.Invoke(okno, args));
                 Assert.False(File.Exists(Path.Combine(f.Path, "do_kolektora.db")));
