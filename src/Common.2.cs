@@ -123,9 +123,9 @@ namespace PriceChecker
             sqlcmd.Dispose();
         }
 
-        public void UsunDokumentyWyslane(SQLiteConnection q1, bool tylko_znaczniki)
+        public void UsunDokumentyWyslane(SQLiteConnection polaczenie, bool tylko_znaczniki)
         {
-            SQLiteCommand sqlcmd = new SQLiteCommand("", q1);
+            SQLiteCommand sqlcmd = new SQLiteCommand("", polaczenie);
             try
             {
                 if (tylko_znaczniki)
@@ -135,7 +135,7 @@ namespace PriceChecker
                 }
                 else
                 {
-                    List<int> lista = new Jalvezo.JalvezoSQLite().FillListOfInt32(new SQLiteCommand("SELECT IdDok FROM dokumenty WHERE (flaga&2)=2",q1), 0);
+                    List<int> lista = new Jalvezo.JalvezoSQLite().FillListOfInt32(new SQLiteCommand("SELECT IdDok FROM dokumenty WHERE (flaga&2)=2",polaczenie), 0);
 
                     foreach (int idDok in lista)
                     {

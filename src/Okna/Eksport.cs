@@ -191,11 +191,11 @@ namespace PriceChecker.Okna
                     {
                         try
                         {
-                            int xxx = 0;
-                            xxx = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
-                            if (xxx == 0)
+                            int odczytano = 0;
+                            odczytano = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
+                            if (odczytano == 0)
                                 throw new System.Exception();
-                            bajtyNaglowka += xxx;
+                            bajtyNaglowka += odczytano;
                             if (bajtyNaglowka == 256)
                                 break;
                         }
@@ -531,11 +531,11 @@ namespace PriceChecker.Okna
                     {
                         try
                         {
-                            int xxx = 0;
-                            xxx = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
-                            if (xxx == 0)
+                            int odczytano = 0;
+                            odczytano = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
+                            if (odczytano == 0)
                                 throw new System.Exception();
-                            bajtyNaglowka += xxx;
+                            bajtyNaglowka += odczytano;
                             if (bajtyNaglowka == 256)
                             {
                                 try
@@ -761,13 +761,13 @@ namespace PriceChecker.Okna
                     {
                         try
                         {
-                            int xxx = 0;
+                            int odczytano = 0;
                             // The header is complete once 256 bytes are read. Zero bytes or an
                             // exception causes a reconnect after one second and counts one try.
-                            xxx = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
-                            if (xxx == 0)
+                            odczytano = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
+                            if (odczytano == 0)
                                 throw new System.Exception();
-                            bajtyNaglowka += xxx;
+                            bajtyNaglowka += odczytano;
                             if (bajtyNaglowka == 256)
                             {
                                 try

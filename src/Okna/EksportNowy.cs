@@ -1571,9 +1571,9 @@ namespace PriceChecker.Okna
             // is not changed.
             if (tryb == enumTrybTransmisji.Pytaj)
             {
-                WybierzTryb XX = new WybierzTryb();
-                XX.ShowDialog();
-                tryb = XX.tryb;
+                WybierzTryb wybor = new WybierzTryb();
+                wybor.ShowDialog();
+                tryb = wybor.tryb;
             }
             bool pom = false;
             string trError = "";
@@ -1841,9 +1841,9 @@ namespace PriceChecker.Okna
 
             if (tryb == enumTrybTransmisji.Pytaj)
             {
-                WybierzTryb XX = new WybierzTryb();
-                XX.ShowDialog();
-                tryb = XX.tryb;
+                WybierzTryb wybor = new WybierzTryb();
+                wybor.ShowDialog();
+                tryb = wybor.tryb;
             }
             bool pom = false;
             string trError = "";
@@ -1922,9 +1922,9 @@ namespace PriceChecker.Okna
 
             if (tryb == enumTrybTransmisji.Pytaj)
             {
-                WybierzTryb XX = new WybierzTryb();
-                XX.ShowDialog();
-                tryb = XX.tryb;
+                WybierzTryb wybor = new WybierzTryb();
+                wybor.ShowDialog();
+                tryb = wybor.tryb;
             }
             bool pom = false;
             string trError = "";
@@ -2084,9 +2084,9 @@ namespace PriceChecker.Okna
 
             if (tryb == enumTrybTransmisji.Pytaj)
             {
-                WybierzTryb XX = new WybierzTryb();
-                XX.ShowDialog();
-                tryb = XX.tryb;
+                WybierzTryb wybor = new WybierzTryb();
+                wybor.ShowDialog();
+                tryb = wybor.tryb;
             }
 
             if (tryb == enumTrybTransmisji.AS)
@@ -2177,9 +2177,9 @@ namespace PriceChecker.Okna
 
             if (tryb == enumTrybTransmisji.Pytaj)
             {
-                WybierzTryb XX = new WybierzTryb();
-                XX.ShowDialog();
-                tryb = XX.tryb;
+                WybierzTryb wybor = new WybierzTryb();
+                wybor.ShowDialog();
+                tryb = wybor.tryb;
             }
 
             if (tryb == enumTrybTransmisji.AS)
@@ -2272,9 +2272,9 @@ namespace PriceChecker.Okna
 
             if (tryb == enumTrybTransmisji.Pytaj)
             {
-                WybierzTryb XX = new WybierzTryb();
-                XX.ShowDialog();
-                tryb = XX.tryb;
+                WybierzTryb wybor = new WybierzTryb();
+                wybor.ShowDialog();
+                tryb = wybor.tryb;
             }
             bool pom = false;
             string trError = "";
@@ -2413,9 +2413,9 @@ namespace PriceChecker.Okna
 
             if (tryb == enumTrybTransmisji.Pytaj)
             {
-                WybierzTryb XX = new WybierzTryb();
-                XX.ShowDialog();
-                tryb = XX.tryb;
+                WybierzTryb wybor = new WybierzTryb();
+                wybor.ShowDialog();
+                tryb = wybor.tryb;
             }
 
             if (tryb == enumTrybTransmisji.AS)
@@ -2508,9 +2508,9 @@ namespace PriceChecker.Okna
 
             if (tryb == enumTrybTransmisji.Pytaj)
             {
-                WybierzTryb XX = new WybierzTryb();
-                XX.ShowDialog();
-                tryb = XX.tryb;
+                WybierzTryb wybor = new WybierzTryb();
+                wybor.ShowDialog();
+                tryb = wybor.tryb;
             }
 
             if (tryb == enumTrybTransmisji.AS)

@@ -446,30 +446,30 @@ namespace PriceChecker.Okna
                 new MessageBoxEx().Show(exception.Message);
                 return false;
             }
-            bool flag = false;
+            bool blad = false;
             this.PanelT.label_transmisja.Text = "Oczekuję na połączenie..";
             this.PanelT.label_transmisja.Refresh();
-            int num2 = 0;
+            int proby = 0;
             Stream stream = null;
             TcpClient client = null;
-            NetworkStream stream2 = null;
-            string str2 = "";
+            NetworkStream networkStream = null;
+            string adres = "";
             try
             {
                 if (Parametry.TransmisjaUSB)
                 {
-                    str2 = defaultHost.AddressList[0].ToString();
+                    adres = defaultHost.AddressList[0].ToString();
                 }
                 else
                 {
-                    str2 = Parametry.TransmisjaUserHost;
+                    adres = Parametry.TransmisjaUserHost;
                 }
             }
             catch
             {
             }
             // An empty address here covers both a failed lookup and an empty user host setting.
-            if (str2 == "")
+            if (adres == "")
             {
                 TrError = "Nie można ustalić adresu hosta";
                 return false;
@@ -478,12 +478,12 @@ namespace PriceChecker.Okna
             try
             {
                 stream = File.OpenRead(NazwaPliku);
-                // Both retry loops count failures in num2 against Parametry.TransmisjaTimeout; the
+                // Both retry loops count failures in proby against Parametry.TransmisjaTimeout; the
                 // connect loop allows one attempt more than the handshake loop, so hitting
                 // TransmisjaTimeout+1 there means no connection was ever made.
-                while (num2 < (Parametry.TransmisjaTimeout + 1))
+                while (proby < (Parametry.TransmisjaTimeout + 1))
                 {
-                    flag = false;
+                    blad = false;
                     if (this.Timeout)
                     {
                         throw new Exception("Przekroczony czas oczekiwania na połączenie");
@@ -492,60 +492,60 @@ namespace PriceChecker.Okna
                     {
                         if (client == null)
                         {
-                            client = new TcpClient(str2, Parametry.TransmisjaDefaultPort);
+                            client = new TcpClient(adres, Parametry.TransmisjaDefaultPort);
                         }
                         else
                         {
-                            client.Connect(str2, Parametry.TransmisjaDefaultPort);
+                            client.Connect(adres, Parametry.TransmisjaDefaultPort);
                         }
                     }
                     catch
                     {
-                        num2++;
+                        proby++;
                         Application.DoEvents();
                         continue;
                     }
-                    stream2 = client.GetStream();
-                    int num3 = 0;
+                    networkStream = client.GetStream();
+                    int przeczytano = 0;
                     int count = 0x2000;
-                    byte[] buffer2 = new byte[count];
+                    byte[] blok = new byte[count];
                     this.PanelT.label_transmisja.Text = "Wysyłanie: 0";
-                    int num5 = 0;
-                    int num6 = (int) stream.Length;
+                    int wyslano = 0;
+                    int rozmiar = (int) stream.Length;
                     // Handshake: the PC must send a full 256-byte block before any data goes out.
                     // A zero-byte read means the peer closed, so the client reconnects after one
                     // second and counts an attempt; a short read is kept and the rest is read after it.
-                    int num9 = 0;
-                    while (num2 < Parametry.TransmisjaTimeout)
+                    int bajtyNaglowka = 0;
+                    while (proby < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
-                            int num7 = 0;
-                            num7 = stream2.Read(buffer, num9, 0x100 - num9);
-                            if (num7 == 0)
+                            int odebrano = 0;
+                            odebrano = networkStream.Read(buffer, bajtyNaglowka, 0x100 - bajtyNaglowka);
+                            if (odebrano == 0)
                             {
                                 throw new Exception();
                             }
-                            num9 += num7;
-                            if (num9 == 0x100)
+                            bajtyNaglowka += odebrano;
+                            if (bajtyNaglowka == 0x100)
                             {
                                 break;
                             }
                         }
                         catch
                         {
-                            stream2.Flush();
-                            stream2.Close();
+                            networkStream.Flush();
+                            networkStream.Close();
                             client.Close();
                             Thread.Sleep(0x3e8);
                             client = new TcpClient();
-                            client.Connect(str2, Parametry.TransmisjaDefaultPort);
-                            stream2 = client.GetStream();
-                            num9 = 0;
-                            num2++;
+                            client.Connect(adres, Parametry.TransmisjaDefaultPort);
+                            networkStream = client.GetStream();
+                            bajtyNaglowka = 0;
+                            proby++;
                         }
                     }
-                    if (num2 == Parametry.TransmisjaTimeout)
+                    if (proby == Parametry.TransmisjaTimeout)
                     {
                         throw new Exception();
                     }
@@ -563,7 +563,7 @@ namespace PriceChecker.Okna
                         }
                         try
                         {
-                            stream2.Close();
+                            networkStream.Close();
                         }
                         catch
                         {
@@ -581,51 +581,51 @@ namespace PriceChecker.Okna
                     {
                         try
                         {
-                            num3 = stream.Read(buffer2, 0, count);
-                            stream2.Write(buffer2, 0, num3);
-                            num5 += num3;
+                            przeczytano = stream.Read(blok, 0, count);
+                            networkStream.Write(blok, 0, przeczytano);
+                            wyslano += przeczytano;
                             // Percent is computed in float before truncation, e.g. 12288 of 40000
                             // bytes gives 30; it is clamped because the final zero-length read
                             // still runs this line.
-                            int num8 = (int) (((num5 / ((float) num6)) * 100f));
-                            if (num8 > 100)
+                            int procent = (int) (((wyslano / ((float) rozmiar)) * 100f));
+                            if (procent > 100)
                             {
-                                num8 = 100;
+                                procent = 100;
                             }
-                            this.PanelT.label_transmisja.Text = "Wysyłanie: " + (num5 / 0x400).ToString() + " KB  [" + num8.ToString() + " %]";
+                            this.PanelT.label_transmisja.Text = "Wysyłanie: " + (wyslano / 0x400).ToString() + " KB  [" + procent.ToString() + " %]";
                             this.PanelT.label_transmisja.Refresh();
-                            this.PanelT.progressBar1.Value = num8;
+                            this.PanelT.progressBar1.Value = procent;
                             // The zero-length read is the end-of-file signal; progress is updated
                             // before this test so the last label shows the full total.
-                            if (num3 == 0)
+                            if (przeczytano == 0)
                             {
-                                // Setting num2 past both limits is what ends the outer connect
+                                // Setting proby past both limits is what ends the outer connect
                                 // loop after a complete send; it also keeps the
                                 // TransmisjaTimeout+1 check below from flagging a failure.
-                                num2 = Parametry.TransmisjaTimeout + 2;
+                                proby = Parametry.TransmisjaTimeout + 2;
                                 break;
                             }
                         }
                         catch
                         {
-                            stream2.Close();
+                            networkStream.Close();
                             client.Close();
                             stream.Close();
-                            flag = true;
+                            blad = true;
                             Thread.Sleep(0x3e8);
-                            num2++;
+                            proby++;
                             break;
                         }
                     }
                 }
                 // Reached only when every connect attempt threw, which marks the send as failed.
-                if (num2 == (Parametry.TransmisjaTimeout + 1))
+                if (proby == (Parametry.TransmisjaTimeout + 1))
                 {
-                    flag = true;
+                    blad = true;
                 }
                 try
                 {
-                    stream2.Close();
+                    networkStream.Close();
                 }
                 catch
                 {
@@ -645,13 +645,13 @@ namespace PriceChecker.Okna
                 {
                 }
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                TrError = exception2.Message;
-                flag = true;
+                TrError = ex.Message;
+                blad = true;
                 try
                 {
-                    stream2.Close();
+                    networkStream.Close();
                 }
                 catch
                 {
@@ -680,7 +680,7 @@ namespace PriceChecker.Okna
             }
             // On failure the export file is deleted, so a retry from the button always rebuilds it
             // from the database.
-            if (flag)
+            if (blad)
             {
                 try
                 {
@@ -691,16 +691,16 @@ namespace PriceChecker.Okna
                 }
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
-                return !flag;
+                return !blad;
             }
             if (File.Exists(NazwaPliku))
             {
-                flag = false;
+                blad = false;
             }
             this.Timeout = false;
             GC.Collect();
             GC.WaitForPendingFinalizers();
-            return !flag;
+            return !blad;
         }
 
         private void InitializeComponent()

@@ -80,9 +80,9 @@ namespace PriceChecker.Okna
 		private bool BlokadaSkanera = false;
 		private PictureBox pictureBoxTowarN;
 		private Button buttonNaklejka;
-		private System.Windows.Forms.Timer yo;
+		private System.Windows.Forms.Timer timerKolory;
 		/// <summary>
-		/// Color values as decimal ARGB strings, rotated by yo_Tick to flash the name label.
+		/// Color values as decimal ARGB strings, rotated by timerKolory_Tick to flash the name label.
 		/// ShowItem creates it empty, so the timer only starts if something fills it with more than
 		/// one entry.
 		/// </summary>
@@ -558,11 +558,11 @@ namespace PriceChecker.Okna
 			labelDodatkowe.BackColor = Color.FromArgb(Program.ColorGreen);
 			labelDodatkowe.ForeColor = Color.Black;
 			labelSearching.Visible = false;
-			yo = new System.Windows.Forms.Timer();
+			timerKolory = new System.Windows.Forms.Timer();
 			// Flash step of 700 ms. The timer starts disabled and is only enabled by ShowItem.
-			yo.Interval = 700;
-			yo.Tick += yo_Tick;
-			yo.Enabled = false;
+			timerKolory.Interval = 700;
+			timerKolory.Tick += timerKolory_Tick;
+			timerKolory.Enabled = false;
 			// With a fixed code the lookup runs at once and the scanner is not opened, so closing
 			// must not dispose a reader that was never made.
 			if (InitialCode != "")
@@ -641,7 +641,7 @@ namespace PriceChecker.Okna
 			}
 		}
 
-		private void yo_Tick(object sender, EventArgs e)
+		private void timerKolory_Tick(object sender, EventArgs e)
 		{
 			// Round-robin: the color taken from the front goes back to the end, so the colors
 			// cycle forever. An unparsable entry would throw inside the timer.
@@ -700,7 +700,7 @@ namespace PriceChecker.Okna
 		{
 			try
 			{
-				yo.Enabled = false;
+				timerKolory.Enabled = false;
 			}
 			catch
 			{
@@ -756,7 +756,7 @@ namespace PriceChecker.Okna
 			pictureBoxWydrukPolki.Visible = false;
 			labelDLV.Visible = (labelOkresy.Visible = (labelLikwidacje.Visible = false));
 			labelDodatkowe.Visible = (labelITM.Visible = (labelCenaZ.Visible = (labelCenaSP.Visible = false)));
-			yo.Enabled = false;
+			timerKolory.Enabled = false;
 			// An empty box opens the text search, seeded from the shown item. The labels are shown
 			// again first, as the search result is displayed with them.
 			if (textBox1.Text == "")
@@ -830,7 +830,7 @@ namespace PriceChecker.Okna
 			labelCenaExtra.BackColor = labelInfo.BackColor;
 			panelPromo.Visible = false;
 			labelNazwa.BackColor = Color.White;
-			yo.Enabled = false;
+			timerKolory.Enabled = false;
 			if (BlokadaSkanera)
 			{
 				return;
@@ -1121,7 +1121,7 @@ namespace PriceChecker.Okna
 				Kolory = new Queue<string>();
 				if (Kolory.Count > 1)
 				{
-					yo.Enabled = true;
+					timerKolory.Enabled = true;
 				}
 				// A second EAN is added to the ITM line in blue, which overrides the red ITM8
 				// marking.

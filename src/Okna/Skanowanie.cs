@@ -77,7 +77,7 @@ namespace PriceChecker.Okna
         Queue<string> Kolory;
         private bool BlokadaSkanera;
 
-        System.Windows.Forms.Timer yo;
+        System.Windows.Forms.Timer timerKolory;
 
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
@@ -694,10 +694,10 @@ namespace PriceChecker.Okna
                 this.textBox1.Text = "7622210025753";
 
 
-            yo = new System.Windows.Forms.Timer();
-            yo.Interval = 700;
-            yo.Tick +=new EventHandler(yo_Tick);
-            yo.Enabled = false;
+            timerKolory = new System.Windows.Forms.Timer();
+            timerKolory.Interval = 700;
+            timerKolory.Tick +=new EventHandler(timerKolory_Tick);
+            timerKolory.Enabled = false;
 
             panelWeeks.Location = new System.Drawing.Point(0, 0);
 
@@ -714,7 +714,7 @@ namespace PriceChecker.Okna
         /// Each tick rotates the queue: the front colour is shown and then moved to the back. With
         /// A,B queued, the label alternates A, B, A every 700 ms.
         /// </summary>
-        void yo_Tick(object sender, EventArgs e) {
+        void timerKolory_Tick(object sender, EventArgs e) {
             string kol = Kolory.Dequeue();
             labelNazwa.BackColor = System.Drawing.Color.FromArgb(Int32.Parse(kol));
             Kolory.Enqueue(kol);
@@ -770,7 +770,7 @@ namespace PriceChecker.Okna
 
         void PriceCheckWindow_Closing(System.Object sender, System.ComponentModel.CancelEventArgs e) {
             try {
-                yo.Enabled = false;
+                timerKolory.Enabled = false;
             } catch { }
 
             try {
@@ -816,7 +816,7 @@ namespace PriceChecker.Okna
             labelPtaszekIlosc.Text = "";
             labelNazwa.BackColor = System.Drawing.Color.White;
             this.pictureBoxWydrukPolki.Visible = false;
-            yo.Enabled = false;
+            timerKolory.Enabled = false;
             if (textBox1.Text == "") {
                 // With an empty box, the search button opens the search window instead.
                 buttonWyszukiwanie_Click(null, null);
@@ -914,7 +914,7 @@ namespace PriceChecker.Okna
             this.labelDLV.Text = "";
             this.labelNazwa.BackColor = System.Drawing.Color.White;
             this.panelPromo.Visible = false;
-            yo.Enabled = false;
+            timerKolory.Enabled = false;
             // The display is cleared before this check, so a scan that arrives while a dialog or
             // the weekly panel holds the lock blanks the screen but does no search.
             if (this.BlokadaSkanera == true)
@@ -1393,7 +1393,7 @@ namespace PriceChecker.Okna
                     this.labelNazwa.BackColor = Program.OrangeTFT;
                 }
 
-                if (Kolory.Count > 1) yo.Enabled = true;
+                if (Kolory.Count > 1) timerKolory.Enabled = true;
 
                 if (this.Item.EAN2 != "") {
                     this.labelITM.Text += "\r\n" + Item.EAN2;
