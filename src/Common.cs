@@ -141,7 +141,7 @@ namespace PriceChecker
             int iBytesetReturned = 0;
 
             IntPtr ptInputData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)));
-            Marshal.StructureToPtr(cn, (IntPtr)ptInputData, false);
+            Marshal.StructureToPtr(cn, ptInputData, false);
             // The result of the switch is not checked. The caller gets TPendrive whether or not
             // the driver accepted it.
             USBStorage.USBDevs.DeviceIoControlCE(couHandle, 2228240, ptInputData, Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)), IntPtr.Zero, 0, ref iBytesetReturned, IntPtr.Zero);
@@ -217,7 +217,7 @@ namespace PriceChecker
             int iBytesetReturned = 0;
 
             IntPtr ptInputData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)));
-            Marshal.StructureToPtr(cn, (IntPtr)ptInputData, false);
+            Marshal.StructureToPtr(cn, ptInputData, false);
             USBStorage.USBDevs.DeviceIoControlCE(couHandle, 2228240, ptInputData, Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)), IntPtr.Zero, 0, ref iBytesetReturned, IntPtr.Zero);
             USBStorage.USBDevs.CloseHandle(couHandle);
 
@@ -280,7 +280,7 @@ namespace PriceChecker
             int iBytesetReturned = 0;
 
             IntPtr ptInputData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)));
-            Marshal.StructureToPtr(cn, (IntPtr)ptInputData, false);
+            Marshal.StructureToPtr(cn, ptInputData, false);
             USBStorage.USBDevs.DeviceIoControlCE(couHandle, 2228240, ptInputData, Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)), IntPtr.Zero, 0, ref iBytesetReturned, IntPtr.Zero);
             // This closes the search handle a second time on the path where it was opened. The
             // empty catch keeps that from ending the method before it returns.
@@ -352,7 +352,7 @@ namespace PriceChecker
             int iBytesetReturned = 0;
 
             IntPtr ptInputData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)));
-            Marshal.StructureToPtr(cn, (IntPtr)ptInputData, false);
+            Marshal.StructureToPtr(cn, ptInputData, false);
             USBStorage.USBDevs.DeviceIoControlCE(couHandle, 2228240, ptInputData, Marshal.SizeOf(typeof(USBStorage.USBDevs.UFN_CLIENT_NAME)), IntPtr.Zero, 0, ref iBytesetReturned, IntPtr.Zero);
             try
             {

@@ -977,11 +977,11 @@ namespace PriceChecker.Okna
                         // same TcpClient and call Connect again.
                         if (TS == null)
                         {
-                            TS = new TcpClient(h1, (int)Parametry.TransmisjaDefaultPort);
+                            TS = new TcpClient(h1, Parametry.TransmisjaDefaultPort);
                         }
                         else
                         {
-                            TS.Connect(h1, (int)Parametry.TransmisjaDefaultPort);
+                            TS.Connect(h1, Parametry.TransmisjaDefaultPort);
                         }
                     }
                     catch
@@ -1047,7 +1047,7 @@ namespace PriceChecker.Okna
                             System.Threading.Thread.Sleep(1000);
 
                             TS = new TcpClient();
-                            TS.Connect(h1, (int)Parametry.TransmisjaDefaultPort);
+                            TS.Connect(h1, Parametry.TransmisjaDefaultPort);
                             TNS = TS.GetStream();
                             TrTime++;
                             bajtyNaglowka = 0;
@@ -1327,11 +1327,11 @@ namespace PriceChecker.Okna
                     {
                         if (TS == null)
                         {
-                            TS = new TcpClient(h1, (int)Parametry.TransmisjaDefaultPort);
+                            TS = new TcpClient(h1, Parametry.TransmisjaDefaultPort);
                         }
                         else
                         {
-                            TS.Connect(h1, (int)Parametry.TransmisjaDefaultPort);
+                            TS.Connect(h1, Parametry.TransmisjaDefaultPort);
                         }
                     }
                     catch
@@ -1386,7 +1386,7 @@ namespace PriceChecker.Okna
                             System.Threading.Thread.Sleep(1000);
 
                             TS = new TcpClient();
-                            TS.Connect(h1, (int)Parametry.TransmisjaDefaultPort);
+                            TS.Connect(h1, Parametry.TransmisjaDefaultPort);
                             TNS = TS.GetStream();
 
                             TrTime++;
