@@ -19,7 +19,7 @@ namespace PriceChecker
         private bool promocyjne;
 
         public string OpisDok;
-        public bool Future;
+        public bool Zakonczone;
         public float Order;
         public bool WymuszoneZrealizowane;
         public string ItemCode;
@@ -54,7 +54,7 @@ namespace PriceChecker
             dataStart = dataEnd = DateTime.MinValue;
             promocyjne = false;
 
-            Future = false;
+            Zakonczone = false;
             Order = 0;
             OpisDok = "";
             WymuszoneZrealizowane = false;

@@ -1040,9 +1040,9 @@ t.itm8,t.stan2,t.roznica,t.priorytet,t.nom,t.dostawca,t.aktywny,t.vat,d.prio,d.e
             catch { }
             try
             {
-                // Column 9 is 1 while the document's end date is still after today, so Future is
-                // true once it has ended or ends today. Column 10 is the fractional number of days
-                // until the end, which is negative for past documents.
+                // Column 9 is 1 while the document's end date is still after today, so Zakonczone
+                // (ended) is true once it has ended or ends today. Column 10 is the fractional
+                // number of days until the end, which is negative for past documents.
                 while (reader.Read())
                 {
                     ClassItemHistoria item = new ClassItemHistoria();
@@ -1080,7 +1080,7 @@ t.itm8,t.stan2,t.roznica,t.priorytet,t.nom,t.dostawca,t.aktywny,t.vat,d.prio,d.e
                     item.Ilecoli = reader.GetInt32(6);
                     item.Ilewcoli = reader.GetInt32(7);
                     item.Promocyjne = reader.GetInt32(8)==1;
-                    item.Future = !(reader.GetInt32(9) == 1);
+                    item.Zakonczone = !(reader.GetInt32(9) == 1);
                     item.Order = reader.GetFloat(10);
                     try
                     {

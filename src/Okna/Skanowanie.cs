@@ -1218,7 +1218,7 @@ namespace PriceChecker.Okna
                     else
                         this.labelITM.ForeColor = System.Drawing.Color.Black;
 
-                    if (this.ItemsH[nr].Future == true)
+                    if (this.ItemsH[nr].Zakonczone == true)
                         this.labelZamSzczeg.ForeColor = System.Drawing.Color.Red;
                     else
                         this.labelZamSzczeg.ForeColor = System.Drawing.Color.Black;
@@ -1314,7 +1314,7 @@ namespace PriceChecker.Okna
                             this.labelDetencja.Visible = false;
                         }
                     } else {
-                        if (this.ItemsH[nr].Future == true)
+                        if (this.ItemsH[nr].Zakonczone == true)
                             this.labelZamSzczeg.ForeColor = System.Drawing.Color.Red;
                         else
                             this.labelZamSzczeg.ForeColor = System.Drawing.Color.Black;
