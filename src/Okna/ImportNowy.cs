@@ -1092,14 +1092,7 @@ namespace PriceChecker.Okna
             }
             catch (Exception ex)
             {
-                try
-                {
-                    SQLiteCommand rb = new SQLiteCommand("ROLLBACK", Program.SqlConnZamowienia);
-                    rb.ExecuteNonQuery();
-                    rb.Dispose();
-                }
-                catch
-                { }
+                new Jalvezo.JalvezoSQLite().ExecuteSql("ROLLBACK", Program.SqlConnZamowienia);
                 try
                 {
                     if (conn != null)
@@ -1322,14 +1315,7 @@ namespace PriceChecker.Okna
                 }
                 catch
                 { }
-                try
-                {
-                    SQLiteCommand rb = new SQLiteCommand("ROLLBACK", Program.SqlConnZamowienia);
-                    rb.ExecuteNonQuery();
-                    rb.Dispose();
-                }
-                catch
-                { }
+                new Jalvezo.JalvezoSQLite().ExecuteSql("ROLLBACK", Program.SqlConnZamowienia);
                 new MessageBoxEx().Show(ex.Message);
             }
             labelIlosciDodatkowe.Text = "Ilości dodatkowe:" + new Common().IleIlosciDodatkowe.ToString();

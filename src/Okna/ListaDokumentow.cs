@@ -1943,15 +1943,7 @@ namespace PriceChecker.Okna
             }
             catch (Exception ex)
             {
-                try
-                {
-                    SQLiteCommand rb = new SQLiteCommand("ROLLBACK", Program.SqlConnZamowienia);
-                    rb.ExecuteNonQuery();
-                    rb.Dispose();
-                }
-                catch
-                {
-                }
+                new Jalvezo.JalvezoSQLite().ExecuteSql("ROLLBACK", Program.SqlConnZamowienia);
                 try
                 {
                     if (SqlConnZamowienia2 != null)
