@@ -424,6 +424,23 @@ namespace PriceChecker
         }
 
         /// <summary>
+        /// Reads the PC's 256-byte handshake block whole, over as many reads as it takes. Returns
+        /// 256, or 0 when the PC closes the connection before the block is complete.
+        /// </summary>
+        public static int CzytajNaglowek(System.IO.Stream strumien, byte[] blok)
+        {
+            int odczytano = 0;
+            while (odczytano < 256)
+            {
+                int ile = strumien.Read(blok, odczytano, 256 - odczytano);
+                if (ile == 0)
+                    return 0;
+                odczytano += ile;
+            }
+            return odczytano;
+        }
+
+        /// <summary>
         /// Sets the clock from a DateTime taken as local time. DayOfWeek is converted from the .NET
         /// enum, where Sunday is 0. Failures are swallowed, and the return value of SetLocalTime is
         /// ignored, so the caller cannot tell whether the clock changed.

@@ -181,22 +181,19 @@ namespace PriceChecker.Okna
                     SentSize = 0;
                     FileSize = (int)s.Length;
 
-                    // The header is 256 bytes, and a shorter read is kept while the loop reads
-                    // the rest after it. A zero-byte read
+                    // The header is 256 bytes, which CzytajNaglowek reads whole. A zero-byte read
                     // or an exception drops the connection, waits a second, reconnects and counts
                     // one try. If that reconnect itself throws, the outer catch ends the whole
                     // transfer.
-                    int bajtyNaglowka = 0;
                     while (numtry < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int odczytano = 0;
-                            odczytano = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
+                            odczytano = Common.CzytajNaglowek(ns, b);
                             if (odczytano == 0)
                                 throw new System.Exception();
-                            bajtyNaglowka += odczytano;
-                            if (bajtyNaglowka == 256)
+                            if (odczytano == 256)
                                 break;
                         }
                         catch
@@ -209,7 +206,6 @@ namespace PriceChecker.Okna
                             client.Connect(ip, Parametry.TransmisjaDefaultPort);
                             ns = client.GetStream();
                             numtry++;
-                            bajtyNaglowka = 0;
                         }
                     }
                     // Running out of header tries ends in the outer catch with an empty message,
@@ -526,17 +522,15 @@ namespace PriceChecker.Okna
 
                     SentSize = 0;
 
-                    int bajtyNaglowka = 0;
                     while (numtry < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int odczytano = 0;
-                            odczytano = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
+                            odczytano = Common.CzytajNaglowek(ns, b);
                             if (odczytano == 0)
                                 throw new System.Exception();
-                            bajtyNaglowka += odczytano;
-                            if (bajtyNaglowka == 256)
+                            if (odczytano == 256)
                             {
                                 try
                                 {
@@ -559,7 +553,6 @@ namespace PriceChecker.Okna
                             client.Connect(ip, Parametry.TransmisjaDefaultPort);
                             ns = client.GetStream();
                             numtry++;
-                            bajtyNaglowka = 0;
                         }
                     }
                     if (numtry == Parametry.TransmisjaTimeout)
@@ -756,7 +749,6 @@ namespace PriceChecker.Okna
 
                     SentSize = 0;
 
-                    int bajtyNaglowka = 0;
                     while (numtry < Parametry.TransmisjaTimeout)
                     {
                         try
@@ -764,11 +756,10 @@ namespace PriceChecker.Okna
                             int odczytano = 0;
                             // The header is complete once 256 bytes are read. Zero bytes or an
                             // exception causes a reconnect after one second and counts one try.
-                            odczytano = ns.Read(b, bajtyNaglowka, 256 - bajtyNaglowka);
+                            odczytano = Common.CzytajNaglowek(ns, b);
                             if (odczytano == 0)
                                 throw new System.Exception();
-                            bajtyNaglowka += odczytano;
-                            if (bajtyNaglowka == 256)
+                            if (odczytano == 256)
                             {
                                 try
                                 {
@@ -790,7 +781,6 @@ namespace PriceChecker.Okna
                             client.Connect(ip, Parametry.TransmisjaDefaultPort);
                             ns = client.GetStream();
                             numtry++;
-                            bajtyNaglowka = 0;
                         }
                     }
                     if (numtry == Parametry.TransmisjaTimeout)

@@ -1009,9 +1009,8 @@ namespace PriceChecker.Okna
 
                     long _fileSizeBefore;
                     _fileSizeBefore = stream.Length;
-                    // Waits for the PC's handshake block of 256 bytes. A shorter read is kept,
-                    // and the loop reads the rest after it without counting an attempt.
-                    int bajtyNaglowka = 0;
+                    // Waits for the PC's handshake block of 256 bytes, which CzytajNaglowek reads
+                    // whole without counting an attempt.
                     while (TrTime < Parametry.TransmisjaTimeout)
                     {
                         #region Oczekiwanie dane
@@ -1021,15 +1020,14 @@ namespace PriceChecker.Okna
 
                         {
                             il = 0;
-                            il = TNS.Read(rb, bajtyNaglowka, 256 - bajtyNaglowka);
+                            il = Common.CzytajNaglowek(TNS, rb);
                             // A zero-byte read means the PC closed the connection. Throwing sends
                             // it to the reconnect path below.
                             if (il == 0)
                             {
                                 throw new Exception();
                             }
-                            bajtyNaglowka += il;
-                            if (bajtyNaglowka == 256)
+                            if (il == 256)
                             {
                                 break;
                             }
@@ -1050,7 +1048,6 @@ namespace PriceChecker.Okna
                             TS.Connect(h1, Parametry.TransmisjaDefaultPort);
                             TNS = TS.GetStream();
                             TrTime++;
-                            bajtyNaglowka = 0;
                         }
 
                         #endregion
@@ -1350,7 +1347,6 @@ namespace PriceChecker.Okna
                     int BufferSize = 8192;
                     byte[] DataBuffer = new byte[BufferSize];
 
-                    int bajtyNaglowka = 0;
                     while (TrTime < Parametry.TransmisjaTimeout)
                     {
                         #region Oczekiwanie dane
@@ -1359,13 +1355,12 @@ namespace PriceChecker.Okna
                         try
                         {
                             il = 0;
-                            il = TNS.Read(rb, bajtyNaglowka, 256 - bajtyNaglowka);
+                            il = Common.CzytajNaglowek(TNS, rb);
                             if (il == 0)
                             {
                                 throw new Exception();
                             }
-                            bajtyNaglowka += il;
-                            if (bajtyNaglowka == 256)
+                            if (il == 256)
                             {
                                 try
                                 {
@@ -1390,7 +1385,6 @@ namespace PriceChecker.Okna
                             TNS = TS.GetStream();
 
                             TrTime++;
-                            bajtyNaglowka = 0;
                         }
 
                         #endregion

@@ -738,20 +738,18 @@ namespace PriceChecker.Okna
                     SizeBlock = 1024 * 8;
                     Byte[] Dane = new Byte[SizeBlock];
                     SizeFile = 0;
-                    int bajtyNaglowka = 0;
                     while (i < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int nbytes = 0;
 
-                            nbytes = strm.Read(RecData, bajtyNaglowka, 256 - bajtyNaglowka);
+                            nbytes = Common.CzytajNaglowek(strm, RecData);
                             if (nbytes == 0)
                             {
                                 throw new Exception();
                             }
-                            bajtyNaglowka += nbytes;
-                            if (bajtyNaglowka == 256)
+                            if (nbytes == 256)
                             {
                                 try
                                 {
@@ -773,7 +771,6 @@ namespace PriceChecker.Okna
                             cli.Connect(adres, Parametry.TransmisjaDefaultPort);
                             strm = cli.GetStream();
                             i++;
-                            bajtyNaglowka = 0;
 
                         }
                     }

@@ -312,19 +312,17 @@ namespace PriceChecker.Okna
                     byte[] bigBytes = new byte[blockSize];
                     int fileSize = 0;
                     //czekaj na odpowiedź
-                    int bajtyNaglowka = 0;
                     while (retryes < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int rec = 0;
-                            rec = networkStream.Read(recvBytes, bajtyNaglowka, 256 - bajtyNaglowka);
+                            rec = Common.CzytajNaglowek(networkStream, recvBytes);
                             // Zero bytes means the PC closed the link. This is turned into an
                             // exception so the catch below reconnects.
                             if (rec == 0)
                                 throw new System.Exception();
-                            bajtyNaglowka += rec;
-                            if (bajtyNaglowka == 256)
+                            if (rec == 256)
                             {
                                 try
                                 {
@@ -353,7 +351,6 @@ namespace PriceChecker.Okna
                             tcpClient.Connect(host, Parametry.TransmisjaDefaultPort);
                             networkStream = tcpClient.GetStream();
                             retryes++;
-                            bajtyNaglowka = 0;
                         }
                     }
 
@@ -635,17 +632,15 @@ namespace PriceChecker.Okna
                     byte[] bigBytes = new byte[blockSize];
                     int fileSize = 0;
                     //czekaj na odpowiedź
-                    int bajtyNaglowka = 0;
                     while (retryes < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int rec = 0;
-                            rec = networkStream.Read(recvBytes, bajtyNaglowka, 256 - bajtyNaglowka);
+                            rec = Common.CzytajNaglowek(networkStream, recvBytes);
                             if (rec == 0)
                                 throw new System.Exception();
-                            bajtyNaglowka += rec;
-                            if (bajtyNaglowka == 256)
+                            if (rec == 256)
                             {
                                 try
                                 {
@@ -668,7 +663,6 @@ namespace PriceChecker.Okna
                             tcpClient.Connect(host, Parametry.TransmisjaDefaultPort);
                             networkStream = tcpClient.GetStream();
                             retryes++;
-                            bajtyNaglowka = 0;
                         }
                     }
 

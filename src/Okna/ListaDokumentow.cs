@@ -978,23 +978,20 @@ namespace PriceChecker.Okna
 
                     this.PanelT.label_transmisja.Text = "Wysyłanie: 0";
                     int wyslano = 0, calosc = (int)file_stream.Length;
-                    int bajtyNaglowka = 0;
                     while (i < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int t_ile = 0;
-                            t_ile = stream.Read(buffer, bajtyNaglowka, 256 - bajtyNaglowka);
+                            t_ile = Common.CzytajNaglowek(stream, buffer);
                             if (t_ile == 0)
                             {
                                 throw new Exception();
                             }
-                            // The handshake waits until all 256 bytes are read. A shorter read
-                            // is kept and the loop reads the rest after it. A read of 0
-                            // bytes means the peer closed, so the socket is reopened after a
-                            // 1-second pause and counted as one attempt.
-                            bajtyNaglowka += t_ile;
-                            if (bajtyNaglowka == 256)
+                            // The handshake waits until CzytajNaglowek has all 256 bytes. A
+                            // read of 0 bytes means the peer closed, so the socket is reopened
+                            // after a 1-second pause and counted as one attempt.
+                            if (t_ile == 256)
                             {
                                 break;
                             }
@@ -1011,7 +1008,6 @@ namespace PriceChecker.Okna
                             tcpc.Connect(hostname, Parametry.TransmisjaDefaultPort);
                             stream = tcpc.GetStream();
                             i++;
-                            bajtyNaglowka = 0;
                         }
                     }
                     // If the handshake retries ran out, the throw lands in the outer catch. That
@@ -1390,13 +1386,12 @@ namespace PriceChecker.Okna
                     // ustalanie kierunku komunikacji
 
                     int odebrano = 0;
-                    int bajtyNaglowka = 0;
                     while (i < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int t_ile = 0;
-                            t_ile = stream.Read(buffer, bajtyNaglowka, 256 - bajtyNaglowka);
+                            t_ile = Common.CzytajNaglowek(stream, buffer);
                             if (t_ile == 0)
                             {
                                 throw new Exception();
@@ -1405,8 +1400,7 @@ namespace PriceChecker.Okna
                             // characters starting at offset 15, right after the 15-character
                             // marker. That text sets the device time. If it fails to parse, the
                             // clock is left as it was and the download goes on.
-                            bajtyNaglowka += t_ile;
-                            if (bajtyNaglowka == 256)
+                            if (t_ile == 256)
                             {
                                 try
                                 {
@@ -1427,7 +1421,6 @@ namespace PriceChecker.Okna
                             tcpc = new System.Net.Sockets.TcpClient();
                             tcpc.Connect(hostname, Parametry.TransmisjaDefaultPort);
                             stream = tcpc.GetStream(); i++;
-                            bajtyNaglowka = 0;
                         }
                     }
 

@@ -514,20 +514,18 @@ namespace PriceChecker.Okna
                     int rozmiar = (int) stream.Length;
                     // Handshake: the PC must send a full 256-byte block before any data goes out.
                     // A zero-byte read means the peer closed, so the client reconnects after one
-                    // second and counts an attempt; a short read is kept and the rest is read after it.
-                    int bajtyNaglowka = 0;
+                    // second and counts an attempt; CzytajNaglowek reads a block that comes in pieces.
                     while (proby < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int odebrano = 0;
-                            odebrano = networkStream.Read(buffer, bajtyNaglowka, 0x100 - bajtyNaglowka);
+                            odebrano = Common.CzytajNaglowek(networkStream, buffer);
                             if (odebrano == 0)
                             {
                                 throw new Exception();
                             }
-                            bajtyNaglowka += odebrano;
-                            if (bajtyNaglowka == 0x100)
+                            if (odebrano == 0x100)
                             {
                                 break;
                             }
@@ -541,7 +539,6 @@ namespace PriceChecker.Okna
                             client = new TcpClient();
                             client.Connect(adres, Parametry.TransmisjaDefaultPort);
                             networkStream = client.GetStream();
-                            bajtyNaglowka = 0;
                             proby++;
                         }
                     }

@@ -613,16 +613,14 @@ namespace PriceChecker.Okna
                     // Waits for the PC's header block of 256 bytes, which may arrive over several
                     // reads. A zero-byte read means the PC closed the connection, so the socket
                     // is rebuilt after a one-second pause and the attempt is counted.
-                    int bajtyNaglowka = 0;
                     while (tryb < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int testcnt = 0;
-                            testcnt = ns.Read(readBuffer, bajtyNaglowka, 256 - bajtyNaglowka);
+                            testcnt = Common.CzytajNaglowek(ns, readBuffer);
                             if (testcnt == 0) throw new Exception();
-                            bajtyNaglowka += testcnt;
-                            if (bajtyNaglowka == 256) break;
+                            if (testcnt == 256) break;
                         }
                         catch
                         {
@@ -634,7 +632,6 @@ namespace PriceChecker.Okna
                             SocketForSendingFile.Connect(hostIP_W4ST, Parametry.TransmisjaDefaultPort);
                             ns = SocketForSendingFile.GetStream();
                             tryb++;
-                            bajtyNaglowka = 0;
                             continue;
                         }
                     }
@@ -907,16 +904,14 @@ namespace PriceChecker.Okna
                     int LICZstream2 = 8192;
                     byte[] buffer = new byte[LICZstream2];
                     int cnt = 0;
-                    int bajtyNaglowka = 0;
                     while (tryb < Parametry.TransmisjaTimeout)
                     {
                         try
                         {
                             int testcnt = 0;
-                            testcnt = ns.Read(readBuffer, bajtyNaglowka, 256 - bajtyNaglowka);
+                            testcnt = Common.CzytajNaglowek(ns, readBuffer);
                             if (testcnt == 0) throw new Exception();
-                            bajtyNaglowka += testcnt;
-                            if (bajtyNaglowka == 256)
+                            if (testcnt == 256)
                             {
                                 try
                                 {
@@ -940,7 +935,6 @@ namespace PriceChecker.Okna
                             SocketForSendingFile.Connect(hostIP_W4ST, Parametry.TransmisjaDefaultPort);
                             ns = SocketForSendingFile.GetStream();
                             tryb++;
-                            bajtyNaglowka = 0;
                             continue;
                         }
                     }
