@@ -40,6 +40,8 @@ namespace PriceChecker
         }
         public bool Loguj(string _nazwa, string _pin)
         {
+            // A user found earlier by this object is forgotten, so only this name and PIN count.
+            Init();
             //z pliku xml
 
             DataTable tbl = new DataTable();

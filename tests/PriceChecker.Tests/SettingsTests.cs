@@ -68,6 +68,8 @@ namespace PriceChecker.Tests
                 classUser jan = new classUser();
                 Assert.True(jan.Loguj("jan", "3333"));
                 Assert.Equal(0, jan.Typ);
+                // Logged in once, the same user object still refuses a wrong PIN.
+                Assert.False(jan.Loguj("jan", "2222"));
                 // The start asks for the user and PIN when login is on.
                 Func<bool> zaloguj = () => (bool)typeof(Program).GetMethod("Zaloguj", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
                 bool wynik = true;
