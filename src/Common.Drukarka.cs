@@ -316,8 +316,8 @@ namespace PriceChecker
             catch (System.Exception ex)
             {
                 // When the port object cannot be created, the printer is looked up by
-                // Parametry.BTPrinterName (not the argument) and paired again. The new port is
-                // saved only in Parametry; this call still uses the local port variable.
+                // Parametry.BTPrinterName (not the argument) and paired again, and the port is
+                // made from the new Parametry.BTPrinterPort.
                 bool BTNieWykryto = false;
                 try
                 {
@@ -371,21 +371,22 @@ namespace PriceChecker
                             }
                         }
                     }
+                    port = new SerialPort(Parametry.BTPrinterPort);
                 }
                 catch
                 {
                 }
             }
 
-            port.BaudRate = BTPrinterBaudrate;
-            // A 4 KB write buffer and a 10-second timeout; a write that blocks longer throws and
-            // triggers the retry path.
-            port.WriteBufferSize = 4096;
-            port.WriteTimeout = 10000;
             byte[] bufor;
 
             try
             {
+                port.BaudRate = BTPrinterBaudrate;
+                // A 4 KB write buffer and a 10-second timeout; a write that blocks longer throws
+                // and triggers the retry path, as does a port that could not be made at all.
+                port.WriteBufferSize = 4096;
+                port.WriteTimeout = 10000;
 
                 if (port.IsOpen == false)
                 {
@@ -632,20 +633,21 @@ namespace PriceChecker
                             }
                         }
                     }
+                    port = new SerialPort(Parametry.BTPrinterPort);
                 }
                 catch
                 {
                 }
             }
 
-            // The baud rate argument is ignored; font uploads always use 115200.
-            port.BaudRate = 115200;
-            port.WriteBufferSize = 1024 * 8;
-            port.WriteTimeout = 10000;
             byte[] bufor;
 
             try
             {
+                // The baud rate argument is ignored; font uploads always use 115200.
+                port.BaudRate = 115200;
+                port.WriteBufferSize = 1024 * 8;
+                port.WriteTimeout = 10000;
 
                 if (port.IsOpen == false)
                 {
@@ -971,19 +973,20 @@ namespace PriceChecker
                             }
                         }
                     }
+                    port = new SerialPort(Parametry.BTPrinterPort);
                 }
                 catch
                 {
                 }
             }
 
-            port.BaudRate = BTPrinterBaudrate;
-            port.WriteBufferSize = 4096;
-            port.WriteTimeout = 10000;
             byte[] bufor;
 
             try
             {
+                port.BaudRate = BTPrinterBaudrate;
+                port.WriteBufferSize = 4096;
+                port.WriteTimeout = 10000;
 
                 if (port.IsOpen == false)
                 {
