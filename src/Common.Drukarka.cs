@@ -757,22 +757,14 @@ namespace PriceChecker
                 {
 
                 }
-                // On the retry path the chunked send runs first and any error is ignored. The
-                // whole payload is then written again in one piece, after the port is opened.
+                // The retry makes the port from the re-paired Parametry.BTPrinterPort, as
+                // PrintAnyCommand does, and sends the payload in the same paced slices.
                 try
                 {
-                    bufor = Encoding.ASCII.GetBytes(tekst);
-                    byte[] BytesBufer = new byte[1024 * 16];
-                    int save = 0;
-                    MemoryStream msStream = new MemoryStream(bufor);
-                    while ((save = msStream.Read(BytesBufer, 0, BytesBufer.Length)) > 0)
-                    {
-                        port.Write(BytesBufer, 0, save);
-                        System.Threading.Thread.Sleep(100);
-                    }
-                    msStream.Close();
-
-
+                    port = new SerialPort(Parametry.BTPrinterPort);
+                    port.BaudRate = 115200;
+                    port.WriteBufferSize = 1024 * 8;
+                    port.WriteTimeout = 10000;
                 }
                 catch (System.Exception)
                 {
@@ -784,7 +776,15 @@ namespace PriceChecker
                         port.Open();
                     }
                     bufor = Encoding.ASCII.GetBytes(tekst);
-                    port.Write(bufor, 0, bufor.Length);
+                    byte[] BytesBufer = new byte[1024 * 16];
+                    int save = 0;
+                    MemoryStream msStream = new MemoryStream(bufor);
+                    while ((save = msStream.Read(BytesBufer, 0, BytesBufer.Length)) > 0)
+                    {
+                        port.Write(BytesBufer, 0, save);
+                        System.Threading.Thread.Sleep(100);
+                    }
+                    msStream.Close();
                 }
                 catch (System.IO.IOException ex)
                 {
