@@ -1159,9 +1159,9 @@ namespace PriceChecker
             System.IO.StreamReader sw = null;
             try
             {
-                // The template is read as ASCII, so any non-ASCII character in the file comes
-                // through as '?'. Polish text is therefore supplied only through the placeholders.
-                sw = new System.IO.StreamReader(Program.ApplicationPath + "\\szablony\\przecena(200dpi).ets", Encoding.ASCII);
+                // The template is read in code page 1250, the one the label is printed in, so
+                // Polish letters in it, such as in the "Ważne do:" line checked below, stay.
+                sw = new System.IO.StreamReader(Program.ApplicationPath + "\\szablony\\przecena(200dpi).ets", Encoding.GetEncoding(1250));
                 input = sw.ReadToEnd();
                 sw.Close();
             }
@@ -1358,7 +1358,7 @@ namespace PriceChecker
             System.IO.StreamReader sw = null;
             try
             {
-                sw = new System.IO.StreamReader(Program.ApplicationPath + "\\szablony\\przecena(200dpi).ets", Encoding.ASCII);
+                sw = new System.IO.StreamReader(Program.ApplicationPath + "\\szablony\\przecena(200dpi).ets", Encoding.GetEncoding(1250));
                 input = sw.ReadToEnd();
                 sw.Close();
             }

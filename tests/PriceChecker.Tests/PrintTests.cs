@@ -114,6 +114,9 @@ namespace PriceChecker.Tests
                 Assert.DoesNotContain("taniej", bez);
                 Assert.DoesNotContain("^GB", bez);
                 Assert.Contains("3.49zł", bez.Replace(",", "."));
+                // A template written in the printer's code page loses its "Ważne do:" line too.
+                File.WriteAllText(Path.Combine(f.Path, "szablony", "przecena(200dpi).ets"), "^XA\r\n^FO10,200^A0N,18,18^FDWażne do:^FS\r\n^XZ", System.Text.Encoding.GetEncoding(1250));
+                Assert.DoesNotContain("do:", new Common().PrintPrzecena(3.49m, 0m, item, 1, "", DateTime.Today, "PRZECENA", item.EAN, true, false));
             }
         }
     
