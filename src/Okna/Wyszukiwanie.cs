@@ -770,8 +770,8 @@ namespace PriceChecker.Okna
         {
             if (e.KeyChar == (char)8) return; //Backspace 
             if (e.KeyChar == (char)13) { this.buttonSzukaj.Focus(); return; } //enter
-            // A selection of both characters may be typed over. Otherwise each code box stops at 2
-            // characters, and Enter moves on to the next box.
+            // A selection of the whole part may be typed over. Otherwise each code box stops at 2
+            // characters (the first two at 3 for Brico), and Enter moves on to the next box.
             if (textBoxn3.SelectedText.Length == 2) return;
             if (textBoxn3.Text.Length == 2)
                 e.Handled = true;
@@ -781,8 +781,8 @@ namespace PriceChecker.Okna
         {
             if (e.KeyChar == (char)8) return; //Backspace 
             if (e.KeyChar == (char)13) { this.textBoxn3.Focus(); this.textBoxn3.SelectAll(); return; } //enter
-            if (textBoxn2.SelectedText.Length == 2) return;
-            if (textBoxn2.Text.Length == 2)
+            if (textBoxn2.SelectedText.Length == (Parametry.Brico ? 3 : 2)) return;
+            if (textBoxn2.Text.Length == (Parametry.Brico ? 3 : 2))
                 e.Handled = true;
 
         }
@@ -791,8 +791,8 @@ namespace PriceChecker.Okna
         {
             if (e.KeyChar == (char)8) return; //Backspace 
             if (e.KeyChar == (char)13) { this.textBoxn2.Focus(); this.textBoxn2.SelectAll(); return; } //enter
-            if (textBoxn1.SelectedText.Length == 2) return;
-            if (textBoxn1.Text.Length == 2)
+            if (textBoxn1.SelectedText.Length == (Parametry.Brico ? 3 : 2)) return;
+            if (textBoxn1.Text.Length == (Parametry.Brico ? 3 : 2))
                 e.Handled = true;
         }
     }

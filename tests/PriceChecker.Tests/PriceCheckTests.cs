@@ -75,6 +75,12 @@ INSERT INTO promocjewsystemie VALUES('5901234123457','61234567',3.99,3.49,'2026-
                 lista.Items[0].Focused = true;
                 Call(w, "buttonWybierz_Click", null, null);
                 Assert.Equal("5901234123457", w.Item.EAN);
+                // A Brico code part has 3 characters, so the third may be typed.
+                Parametry.Brico = true;
+                KeyPressEventArgs klawisz = new KeyPressEventArgs('C');
+                Field<TextBox>(w, "textBoxn1").Text = "AB";
+                Call(w, "textBoxn1_KeyPress", null, klawisz);
+                Assert.False(klawisz.Handled);
             }
         }
 
