@@ -137,10 +137,10 @@ namespace PriceChecker.Okna
 
             int batteryPercent = power.BatteryLifePercent;
 
-            // Warns only when all three hold: the battery flag equals 0x08, the charge is at most
-            // 20 % and AC power is not online. Answering anything but Yes aborts before any file
-            // is touched.
-            if ((power.BatteryFlag == 0x08) && (batteryPercent <= 20) && (power.ACLineStatus != 1))
+            // Warns only when all three hold: the battery is not charging (flag 0x08 clear), the
+            // charge is at most 20 % and AC power is not online. Answering anything but Yes aborts
+            // before any file is touched.
+            if (((power.BatteryFlag & 0x08) == 0) && (batteryPercent <= 20) && (power.ACLineStatus != 1))
             {
                 if (new MessageBoxEx().Show("Przed rozpoczęciem tej operacji należy podłączyć kolektor do ładowania." +
                     "\nCzy kontynuować operację czyszczenia pamieci?", "Ostrzeżenie", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1) != System.Windows.Forms.DialogResult.Yes)
