@@ -264,8 +264,10 @@ namespace PriceChecker.Okna
                 }
             }
 
-            // The idle reset stops here, so the device may sleep again after the form closes.
+            // The idle reset stops here, so the device may sleep again after the form closes, and
+            // so does the folder poll, so nothing is copied after it.
             timer1.Enabled = false;
+            t1.Enabled = false;
 
             // In Pytaj mode the device is put back into the mode it had when the form opened. If
             // the mode is unchanged and was ACTIVESYNC, UstawActiveSync is still called, with

@@ -172,6 +172,18 @@ INSERT INTO pozycje(IdDok,ean,nazwa,ilosc,ilecoli,ilewcoli,itmdostawy) VALUES(1,
                     Assert.True(pobierz.result);
                 }
                 Assert.Equal("zamowienia z PC", File.ReadAllText(Path.Combine(f.Path, "do_kolektora.db")));
+                // Polling for the PC's file stops when the window is ended before it came.
+                Parametry.TrybTransmisji = enumTrybTransmisji.Pendrive2;
+                using (TransmisjaPendrive czekaj = new TransmisjaPendrive(Program.ApplicationPath + "\\imp_maxminout.db", true))
+                {
+                    System.Windows.Forms.Timer zakoncz = new System.Windows.Forms.Timer { Interval = 3000 };
+                    zakoncz.Tick += delegate { zakoncz.Stop(); PriceCheckTests.Call(czekaj, "buttonEnd_Click", null, EventArgs.Empty); };
+                    zakoncz.Start();
+                    Dialogs.Run(() => czekaj.ShowDialog());
+                    File.WriteAllText(Path.Combine(f.Path, "pendrive", "imp_maxminout.db"), "za pozno");
+                    for (DateTime koniec = DateTime.Now.AddSeconds(2); DateTime.Now < koniec; System.Windows.Forms.Application.DoEvents()) { }
+                }
+                Assert.False(File.Exists(Path.Combine(f.Path, "imp_maxminout.db")));
             }
         }
     }
