@@ -152,8 +152,8 @@ namespace PriceChecker.Okna
                         throw new System.Exception("Przekroczony czas oczekiwania na połączenie");
                     try
                     {
-                        // The first attempt constructs and connects in one step. Later attempts
-                        // reuse the same client object.
+                        // The first attempt, and the first after a write error, constructs and
+                        // connects in one step.
                         if (client == null)
                             client = new TcpClient(ip, Parametry.TransmisjaDefaultPort);
                         else
@@ -260,6 +260,8 @@ namespace PriceChecker.Okna
                             ns.Close();
                             client.Close();
                             s.Close();
+                            client = null;
+                            s = File.OpenRead(NazwaPliku);
                             error = true;
                             Thread.Sleep(1000);
                             numtry++;

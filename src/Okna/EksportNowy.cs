@@ -1117,8 +1117,8 @@ namespace PriceChecker.Okna
                     catch
                     {
                         // A write error closes the socket and the file and marks the result as
-                        // failed. The break leaves only the inner loop, so the outer loop runs
-                        // again with a fresh connect.
+                        // failed. This catch is outside the inner loop, so the break leaves the
+                        // connect loop and the send ends there, with no retry.
                         TNS.Close();
                         TS.Close();
                         stream.Close();

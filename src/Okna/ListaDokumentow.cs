@@ -1081,11 +1081,13 @@ namespace PriceChecker.Okna
                         catch
                         {
                             // A write error closes the socket and the file and marks the attempt
-                            // failed. Because file_stream is closed, the next pass cannot resume
-                            // from where it stopped.
+                            // failed. The next pass connects anew and sends the file from its
+                            // start.
                             stream.Close();
                             tcpc.Close();
                             file_stream.Close();
+                            tcpc = null;
+                            file_stream = System.IO.File.OpenRead(NazwaPliku);
                             blad = true;
                             System.Threading.Thread.Sleep(1000);
                             i++;

@@ -608,6 +608,8 @@ namespace PriceChecker.Okna
                             networkStream.Close();
                             client.Close();
                             stream.Close();
+                            client = null;
+                            stream = File.OpenRead(NazwaPliku);
                             blad = true;
                             Thread.Sleep(0x3e8);
                             proby++;

@@ -590,8 +590,8 @@ namespace PriceChecker.Okna
                     if(Timeout) throw new Exception("Przekroczony czas oczekiwania na połączenie");
                     try
                     {
-                        // The first attempt creates the client together with its connection. Later
-                        // attempts reconnect the existing client.
+                        // The first attempt, and the first after a write error, creates the client
+                        // together with its connection.
                         if (SocketForSendingFile == null) SocketForSendingFile = new TcpClient(hostIP_W4ST, Parametry.TransmisjaDefaultPort);
                         else SocketForSendingFile.Connect(hostIP_W4ST, Parametry.TransmisjaDefaultPort);
                     }
@@ -694,6 +694,8 @@ namespace PriceChecker.Okna
                             ns.Close();
                             SocketForSendingFile.Close();
                             infy.Close();
+                            SocketForSendingFile = null;
+                            infy = System.IO.File.OpenRead(NazwaPliku);
                             isError = true;
                             Thread.Sleep(1000);
                             tryb++;

@@ -134,6 +134,7 @@ namespace PriceChecker.Tests
                 wczytany.Wczytaj(Program.Dokument.IdDok);
                 Assert.Equal(2, wczytany.Flaga);
                 pc.Stop();
+                TransferTests.SendCutOffArrivesWhole(okno, Path.Combine(f.Path, "dokument.txt"));
             }
         }
 
@@ -158,6 +159,7 @@ namespace PriceChecker.Tests
                 Assert.Equal(2, plik.Tables["Doc_1"].Rows.Count);
                 Assert.Equal("Sklep", plik.Tables["Doc_1"].ExtendedProperties["opis"]);
                 Assert.NotNull(plik.Tables["Doc_1"].ExtendedProperties["datastart"]);
+                TransferTests.SendCutOffArrivesWhole(okno, Path.Combine(f.Path, "detaliczne.txt"));
                 new Common().UsunDokumentDetaliczny(dok.IdDok);
                 Assert.False(new ClassDokumentDetaliczny().Wczytaj(dok.IdDok));
             }

@@ -62,6 +62,7 @@ namespace PriceChecker.Tests
                 TransferTests.Transfer(pc, () => PriceCheckTests.Call(okno, "WyslijPetrostation", null, EventArgs.Empty));
                 Assert.Equal("5901234123457;4", File.ReadAllText(Path.Combine(f.Path, "pc", "z_kolektora", "0002.dat")).Trim());
                 pc.Stop();
+                TransferTests.SendCutOffArrivesWhole(okno, Path.Combine(f.Path, "inwentura.db"));
             }
         }
 

@@ -27,6 +27,45 @@ namespace PriceChecker.Tests
             serve.Wait(10000);
         }
 
+        /// <summary>
+        /// Sends a large file through the window's SendFileToPC to a PC that cuts the first
+        /// connection off after its first byte: the send starts again on a new one, whole.
+        /// </summary>
+        internal static void SendCutOffArrivesWhole(object okno, string plik)
+        {
+            System.Reflection.BindingFlags prywatne = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            if (okno.GetType().GetProperty("PanelT", prywatne) != null) okno.GetType().GetProperty("PanelT", prywatne).SetValue(okno, new PanTran());
+            else okno.GetType().GetField("PanelT", prywatne).SetValue(okno, new PanTran());
+            File.WriteAllBytes(plik, Enumerable.Repeat((byte)'e', 4 << 20).ToArray());
+            TcpListener pc = new TcpListener(IPAddress.Loopback, 0);
+            pc.Start();
+            Parametry.TransmisjaUSB = false;
+            Parametry.TransmisjaUserHost = "127.0.0.1";
+            Parametry.TransmisjaDefaultPort = ((IPEndPoint)pc.LocalEndpoint).Port;
+            Parametry.TransmisjaTimeout = 2;
+            Task<byte[]> odebrane = Task.Run(() =>
+            {
+                using (TcpClient k = pc.AcceptTcpClient())
+                {
+                    k.GetStream().Write(global::Host.Host.Header("PC_WAIT_FOR_DATA"), 0, 256);
+                    k.GetStream().Read(new byte[1], 0, 1);
+                    k.Client.LingerState = new LingerOption(true, 0);
+                }
+                using (TcpClient k = pc.AcceptTcpClient())
+                using (MemoryStream m = new MemoryStream())
+                {
+                    k.GetStream().Write(global::Host.Host.Header("PC_WAIT_FOR_DATA"), 0, 256);
+                    k.GetStream().CopyTo(m);
+                    return m.ToArray();
+                }
+            });
+            object[] args = { plik, "" };
+            bool wyslano = (bool)okno.GetType().GetMethod("SendFileToPC", prywatne).Invoke(okno, args);
+            pc.Stop();
+            Assert.True(wyslano);
+            Assert.Equal(4 << 20, odebrane.Result.Length);
+        }
+
         [Fact]
         public void ImportsTheItemsDatabaseAndTheWeeklyPeriods()
         {
@@ -105,6 +144,8 @@ INSERT INTO pozycje(IdDok,ean,nazwa,ilosc,ilecoli,ilewcoli,itmdostawy) VALUES(1,
                 cennik.DodajStrate(item, 1m, "Inne", "jan", item.Marka, item.cenaZakupu);
                 Assert.Contains("Przekroczony czas oczekiwania na połączenie", Dialogs.Run(() => PriceCheckTests.Call(okno, "buttonWyslijStraty_Click", null, EventArgs.Empty)));
                 Assert.Equal(1, c.IleStraty);
+                using (Eksport stare = new Eksport())
+                    SendCutOffArrivesWhole(stare, Path.Combine(f.Path, "etykiety.txt"));
             }
         }
 
