@@ -152,8 +152,8 @@ namespace PriceChecker.Okna
                         throw new System.Exception("Przekroczony czas oczekiwania na połączenie");
                     try
                     {
-                        // The first attempt, and the first after a write error, constructs and
-                        // connects in one step.
+                        // Each attempt constructs and connects in one step; a write error drops
+                        // the closed client first.
                         if (client == null)
                             client = new TcpClient(ip, Parametry.TransmisjaDefaultPort);
                         else

@@ -590,8 +590,8 @@ namespace PriceChecker.Okna
                     if(Timeout) throw new Exception("Przekroczony czas oczekiwania na połączenie");
                     try
                     {
-                        // The first attempt, and the first after a write error, creates the client
-                        // together with its connection.
+                        // Each attempt creates the client together with its connection; a write
+                        // error drops the closed client first.
                         if (SocketForSendingFile == null) SocketForSendingFile = new TcpClient(hostIP_W4ST, Parametry.TransmisjaDefaultPort);
                         else SocketForSendingFile.Connect(hostIP_W4ST, Parametry.TransmisjaDefaultPort);
                     }
